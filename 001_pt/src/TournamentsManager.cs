@@ -23,7 +23,7 @@ namespace pt
         private static readonly string LocalPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\TournamentsPlanner";
         private static readonly string TempPath = LocalPath + "\\Work";
         private static readonly string BackUpPath = LocalPath + "\\Back Up";
-        private const string zipPass = "ZIP_PASSWORD_PLACEHOLDER";
+        internal const string zipPass = "ZIP_PASSWORD_PLACEHOLDER";
         /// <summary>
         /// Конструктор фасада
         /// </summary>
