@@ -32,14 +32,15 @@ namespace TournamentsPlanner.Tests
             return t;
         }
 
-        /// <summary>Adds n base players P1..Pn (rating i) and enters them into catId's list.</summary>
+        /// <summary>Adds n base players P1..Pn (rating i) and enters them into catId's list (list 0: base only).</summary>
         public static void AddPlayers(TournamentsManager t, int catId, int list, int n, string prefix = "P", bool isMale = true)
         {
             for (int i = 1; i <= n; i++)
             {
                 var p = new Player(prefix + i, "Ім'я", "Місто" + i, new DateTime(2000, 1, 1), 0, i, isMale) { BasePass = prefix + i };
                 t.InsPlayerToBase(p);
-                t.InsPlayerToTournament(p.BasePass, catId, list);
+                if (list != 0)
+                    t.InsPlayerToTournament(p.BasePass, catId, list);
             }
         }
     }
