@@ -26,8 +26,8 @@ namespace TournamentsPlanner
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.Players2ndStage = new View.MyDataGridView();
-            this.PlayersGroup = new View.MyDataGridView();
+            this.Players2ndStage = new MyDataGridView();
+            this.PlayersGroup = new MyDataGridView();
             this.panel1 = new System.Windows.Forms.Panel();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.Ok = new System.Windows.Forms.Button();

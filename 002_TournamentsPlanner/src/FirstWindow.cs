@@ -247,7 +247,7 @@ namespace TournamentsPlanner
     public class TournamentResources
     {
         /// <summary>
-        /// Отримати зображення з AppDomain.CurrentDomain.BaseDirectory + "\\Images\\"
+        /// Отримати зображення з теки Images у AppDomain.CurrentDomain.BaseDirectory
         /// </summary>
         /// <param name="name">Ім'я зображення з розширенням</param>
         /// <returns>Image</returns>
@@ -255,7 +255,7 @@ namespace TournamentsPlanner
         {
             // The path is the base directory plus Images plus name. Image.FromFile throws if the
             // file is missing and keeps it locked while the image is alive.
-            return Image.FromFile(AppDomain.CurrentDomain.BaseDirectory + "\\Images\\" + name);
+            return Image.FromFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", name));
         }
     }
 }

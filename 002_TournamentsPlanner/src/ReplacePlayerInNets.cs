@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using pt;
 using TournamentsPlanner.Properties;
-using View;
 
 namespace TournamentsPlanner
 {
@@ -61,7 +60,7 @@ namespace TournamentsPlanner
 
 					// Only waiting-list players are offered.
 					var dv = new DataView(dt)
-					{ RowFilter = "List=" + (int)ListType.Waiting_List };
+					{ RowFilter = "List=" + (int)Lists.Wheelchair };
 					if (match != 0) // не финал
 					{
 						// Offers "X" as a replacement, but never for match 0.

@@ -1044,11 +1044,11 @@ namespace TournamentsPlanner.Print
 			string referee = "";
 			if (List == 1)
 			{
-				Singleton.Instance.Tournament.GetDelegatePlayers(AgeCategory, ref sign, ref referee);
+				Singleton.Instance.Tournament.GetDelegatePlayers(AgeCategory, out sign, out referee);
 			}
 			else if (List == 2)
 			{
-				Singleton.Instance.Tournament.GetDelegateQualPlayers(AgeCategory, ref sign, ref referee);
+				Singleton.Instance.Tournament.GetDelegateQualPlayers(AgeCategory, out sign, out referee);
 			}
 			float signX = sideX;
 			float signY = top + ((4f*tableHeight)/9f);

@@ -34,7 +34,7 @@ namespace TournamentsPlanner.TimeTable
             _day = day;
             _courtId = courtId;
             _num = num;
-            _backColor = Settings.Instance.defaultColor;
+            _backColor = pt.Settings.Instance.defaultColor;
             _timePlace = timePlace;
             Name = $"id = {id}, day = {day}, courtId = {courtId}, num = {num}";
             SuspendLayout();
@@ -426,7 +426,7 @@ namespace TournamentsPlanner.TimeTable
         public bool RefreshBackColor()
         {
             // A match cell whose match failed to load falls back to the default colour.
-            var color = _timePlace.IsMatch ? _match != null ? _match.matchColor : Settings.Instance.defaultColor : Settings.Instance.defaultColor;
+            var color = _timePlace.IsMatch ? _match != null ? _match.matchColor : pt.Settings.Instance.defaultColor : pt.Settings.Instance.defaultColor;
             _backColor = color;
             if (_isSelected)
                 color = _selectedColor;
