@@ -55,6 +55,8 @@ namespace TournamentsPlanner
         partial void InitializePlayersTab();
         partial void InitializeDrawsTab();
         partial void InitializeTimeTableTab();
+        partial void InitializeExportMenu();
+        partial void InitializeUpdateMenu();
         partial void RefreshTournamentTab();
         partial void RefreshPlayersTab();
         partial void RefreshDrawsTab();
@@ -66,6 +68,8 @@ namespace TournamentsPlanner
             InitializePlayersTab();
             InitializeDrawsTab();
             InitializeTimeTableTab();
+            InitializeExportMenu();
+            InitializeUpdateMenu();
         }
 
         /// <summary>
