@@ -81,7 +81,6 @@ namespace pt
             ratings = null;
         }
 
-        [Browsable(false)]
         public int List
         {
             get { return list; }

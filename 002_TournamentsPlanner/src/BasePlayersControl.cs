@@ -115,6 +115,8 @@ namespace TournamentsPlanner
         {
             if (_isDrag)
             {
+                // The drag loop takes the button release, so CellMouseUp never comes to clear it.
+                _isDrag = false;
                 // The payload is a List<string> of the BasePass values of every selected row; a
                 // drop target has to read that type.
                 if (BasePlayers.SelectedRows.Count > 0)

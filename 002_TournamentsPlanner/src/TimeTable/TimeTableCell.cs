@@ -187,6 +187,7 @@ namespace TournamentsPlanner.TimeTable
             {
                 if (!_timePlace.IsMatch) return;
                 if (_match == null) return;
+                ClearLabls();
                 // Установка номера категории по матчу
                 var category = Singleton.Instance.Tournament.GetMatchCategory(_match.MatchId, out bool isMainDraw, out int tournamentType);
 

@@ -586,7 +586,7 @@ namespace TournamentsPlanner.TimeTable
         {
             base.OnVisibleChanged(e);
             // The day is refreshed and focused only while the parent's Tag is null.
-            if (Parent.Tag == null)
+            if (Parent != null && Parent.Tag == null)
             {
                 RefreshDay();
                 Focus();
