@@ -87,6 +87,7 @@ namespace TournamentsPlanner
             this.drawsMatches.RowHeadersWidth = 4;
             this.drawsMatches.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.drawsMatches.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.DrawsMatchesCellDoubleClick);
+            this.drawsMatches.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.DrawsMatchesBindingComplete);
             this.drawsMatches.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.DrawsMatchesCellMouseDown);
             // 
             // drawsGroups

@@ -115,6 +115,14 @@ namespace TournamentsPlanner
         }
 
         /// <summary>
+        /// Стовпець з матчем прихований; Mono відновлює стовпці, коли вкладка з'являється.
+        /// </summary>
+        private void DrawsMatchesBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            drawsMatches.Columns["Матч"].Visible = false;
+        }
+
+        /// <summary>
         /// Перечитати матчі обраної сітки (та таблиці груп), зберігши обраний рядок.
         /// </summary>
         private void RefreshDrawsView()
@@ -139,7 +147,6 @@ namespace TournamentsPlanner
                 int row = drawsMatches.CurrentCell == null ? -1 : drawsMatches.CurrentCell.RowIndex;
                 int firstRow = drawsMatches.FirstDisplayedScrollingRowIndex;
                 drawsMatches.DataSource = table;
-                drawsMatches.Columns["Матч"].Visible = false;
                 if (drawsMatches.Visible && row >= 0 && row < table.Rows.Count)
                 {
                     drawsMatches.CurrentCell = drawsMatches.Rows[row].Cells["Коло"];
