@@ -46,5 +46,17 @@ namespace TournamentsPlanner.Properties {
                 this["CallUpgrade"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8081/TournamentsPlanner.exe")]
+        public string UpdateAddress {
+            get {
+                return ((string)(this["UpdateAddress"]));
+            }
+            set {
+                this["UpdateAddress"] = value;
+            }
+        }
     }
 }

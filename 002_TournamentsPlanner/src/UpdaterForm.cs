@@ -29,10 +29,10 @@ namespace TournamentsPlanner
         {
             // Invoke runs each assignment on the control's own thread, so this handler may be
             // raised from another thread. The progress value must stay within the bar's range.
-            progressBar1.Invoke((MethodInvoker)delegate { progressBar1.Value = progress; }, progress);
+            progressBar1.Invoke((MethodInvoker)delegate { progressBar1.Value = progress; });
             // label1 sits beside "Загружено" and label2 beside "Всего".
-            label1.Invoke((MethodInvoker) (() => { label1.Text = bytesReceived.ToString(); }), bytesReceived);
-            label2.Invoke((MethodInvoker) (() => { label2.Text = bytesToDowload.ToString(); }), bytesToDowload);
+            label1.Invoke((MethodInvoker) (() => { label1.Text = bytesReceived.ToString(); }));
+            label2.Invoke((MethodInvoker) (() => { label2.Text = bytesToDowload.ToString(); }));
         }
 
         private void UpdaterFormLoad(object sender, EventArgs e)
