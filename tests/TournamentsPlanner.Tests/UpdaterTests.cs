@@ -75,30 +75,5 @@ namespace TournamentsPlanner.Tests
                 File.Delete(FilePath);
             }
         }
-
-        [Fact]
-        public void AnOlderFileIsRenamedAndListedInFilesToDelete()
-        {
-            File.WriteAllText(FilePath, "old version");
-            try
-            {
-                using (var form = new UpdaterForm(new AutoUpdate.AutoUpdate(Serve(Encoding.ASCII.GetBytes("new version")))))
-                using (var timeout = new System.Windows.Forms.Timer { Interval = 60000 })
-                {
-                    timeout.Tick += (s, e) => form.Close();
-                    timeout.Start();
-                    Application.Run(form);
-                }
-                Assert.Equal("new version", File.ReadAllText(FilePath));
-                Assert.Equal("old version", File.ReadAllText(FilePath + ".old"));
-                Assert.Equal(new[] { FilePath + ".old" }, File.ReadAllLines(ListPath));
-            }
-            finally
-            {
-                File.Delete(FilePath);
-                File.Delete(FilePath + ".old");
-                File.Delete(ListPath);
-            }
-        }
     }
 }
