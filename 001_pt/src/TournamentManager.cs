@@ -365,13 +365,10 @@ namespace pt
 
         public Match GetMatch(int matchId)
         {
+            int catId;
             bool isInMain;
             int consolationR;
-            int catId = GetMatchCategory(matchId, out isInMain, out consolationR);
-            if (catId < 0)
-                return null;
-            return (isInMain ? tournaments[catId].GetMainMatches(true) : tournaments[catId].GetQualMatches())
-                .Find(m => m.MatchId == matchId);
+            return FindMatch(matchId, out catId, out isInMain, out consolationR);
         }
 
         public int GetMatchCategory(int matchId)
@@ -392,29 +389,40 @@ namespace pt
         /// </summary>
         public int GetMatchCategory(int matchId, out bool isInMain, out int consolationR)
         {
+            int catId;
+            FindMatch(matchId, out catId, out isInMain, out consolationR);
+            return catId;
+        }
+
+        /// <summary>
+        /// Матч з його категорією (-1 і null, якщо матчу немає), сіткою та ключем втішної сітки.
+        /// </summary>
+        private Match FindMatch(int matchId, out int catId, out bool isInMain, out int consolationR)
+        {
             isInMain = false;
             consolationR = 0;
-            for (int catId = 0; catId < tournaments.Count; catId++)
+            for (catId = 0; catId < tournaments.Count; catId++)
             {
                 Tournament tour = tournaments[catId];
-                if (tour.GetQualMatches().Exists(m => m.MatchId == matchId))
-                    return catId;
-                if (tour.GetMainMatches(false).Exists(m => m.MatchId == matchId))
-                {
-                    isInMain = true;
-                    return catId;
-                }
+                Match match = tour.GetQualMatches().Find(m => m.MatchId == matchId);
+                if (match != null)
+                    return match;
+                isInMain = true;
+                match = tour.GetMainMatches(false).Find(m => m.MatchId == matchId);
+                if (match != null)
+                    return match;
                 foreach (KeyValuePair<int, MatchGridM> pair in tour.ConsolationGrids)
                 {
-                    if (pair.Value.GetMatch(matchId) != null)
-                    {
-                        isInMain = true;
-                        consolationR = pair.Key;
-                        return catId;
-                    }
+                    consolationR = pair.Key;
+                    match = pair.Value.GetMatch(matchId);
+                    if (match != null)
+                        return match;
                 }
+                isInMain = false;
+                consolationR = 0;
             }
-            return -1;
+            catId = -1;
+            return null;
         }
         #endregion
 
@@ -509,8 +517,9 @@ namespace pt
                 foreach (List<TimePlace> court in day.Values)
                     foreach (TimePlace tp in court)
                     {
-                        if (tp.IsMatch)
-                            DelMatchFromTimeGrid(tp.MatchId);
+                        Match match = tp.IsMatch ? GetMatch(tp.MatchId) : null;
+                        if (match != null)
+                            match.isInTimeTable = false;
                         tp.Clear();
                     }
         }

@@ -368,11 +368,7 @@ namespace TournamentsPlanner
                 return;
             try
             {
-                if (Singleton.Instance.Tournament.CheckMatchesForCourt(courtId))
-                {
-                    GenericMetod.ErrorMessage("Неможливо видалити корт. Для нього призначені матчі", "CourtDeleteClick");
-                    return;
-                }
+                // DeleteCourt refuses a court while CheckMatchesForCourt finds matches on it.
                 Singleton.Instance.Tournament.DeleteCourt(courtId);
             }
             catch (Exception ex)
