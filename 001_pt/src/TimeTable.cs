@@ -384,16 +384,15 @@ namespace pt
                     newDays.Add(i, d);
                 }
 
-                // Days before the new start are removed first; a day with a match throws midway,
-                // and days already removed stay removed.
+                // Every day to be dropped is checked before any is removed, so a refusal keeps all days.
+                for (int i = firstPrev; i <= lastPrev; i++)
+                    if ((i < startPos || i > endPos) && CheckMatchesForDay(i))
+                        throw new Exception("Неможливо видалити день. Для нього призначені матчі");
+
                 for (int i = firstPrev; i < startPos; i++)
                 {
                     if (i > lastPrev) // не бегать по пустым
                         break;
-                    if (CheckMatchesForDay(i))
-                    {
-                        throw new Exception("Неможливо видалити день. Для нього призначені матчі");
-                    }
                     if (days.ContainsKey(i))
                         days.Remove(i);
                     if (timeGrid.ContainsKey(i))
@@ -402,11 +401,6 @@ namespace pt
 
                 for (int i = Math.Max(endPos + 1, firstPrev); i <= lastPrev; i++)
                 {
-
-                    if (CheckMatchesForDay(i))
-                    {
-                        throw new Exception("Неможливо видалити день. Для нього призначені матчі");
-                    }
                     if (days.ContainsKey(i))
                         days.Remove(i);
                     if (timeGrid.ContainsKey(i))

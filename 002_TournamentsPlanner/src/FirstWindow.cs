@@ -107,11 +107,11 @@ namespace TournamentsPlanner
                 return;
             }
             _isClick = true;
-            IsNew = true;
             try
             {
                 if (saveFileDialogTournament.ShowDialog() == DialogResult.OK)
                 {
+                    IsNew = true;
                     FilePath = saveFileDialogTournament.FileName;
                     IsClose = false;
                     Close();

@@ -86,6 +86,7 @@ namespace TournamentsPlanner
             catch (Exception ex)
             {
                 GenericMetod.ErrorMessage(ex.Message, "InfoSaveClick");
+                RefreshTournamentTab();
             }
             ShowValidity();
             RefreshTimeTableTab();

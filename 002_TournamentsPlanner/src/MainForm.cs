@@ -48,7 +48,7 @@ namespace TournamentsPlanner
         {
             base.OnLoad(e);
             if (_isFailed)
-                Close();
+                BeginInvoke(new MethodInvoker(Close)); // Mono: Close() inside OnLoad disposes the form before Application.Run shows it
         }
 
         partial void InitializeTournamentTab();

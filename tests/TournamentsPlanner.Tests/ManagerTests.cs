@@ -102,6 +102,21 @@ namespace TournamentsPlanner.Tests
         }
 
         [Fact]
+        public void RefusedDateChangeKeepsAllDays()
+        {
+            var t = Fixture.NewTournament();
+            var match = DrawFour(t);
+            DateTime first = new DateTime(2024, 6, 1), last = new DateTime(2024, 6, 4);
+            t.SetTournamentInfo("Кубок", "Львів", first, last, "");
+            int lastDay = t.GetDays().Single(d => d.Value.Date == last).Key;
+            t.SetMatchToTime(match.MatchId, lastDay, FirstKey(t.GetCourts()), 0);
+
+            Assert.ThrowsAny<Exception>(() => t.SetTournamentInfo("Кубок", "Львів", first.AddDays(1), last.AddDays(-1), ""));
+            Assert.Equal(4, t.GetDays().Count);
+            Assert.Equal(new[] { first, last }, t.GetTournamentDates());
+        }
+
+        [Fact]
         public void RefereeOrCourtWithMatchesIsNotDeleted()
         {
             var t = Fixture.NewTournament();

@@ -41,8 +41,13 @@ namespace TournamentsPlanner.TimeTable
         {
             try
             {
-                // Courts are taken off the day first, since the model refuses that for a court
-                // with placed matches; courts added afterwards get their places from SetDayRounds.
+                // A court with placed matches can't leave the day: all are checked before any is
+                // taken off, so a refusal keeps the day's courts. Courts added afterwards get their
+                // places from SetDayRounds.
+                var grid = Singleton.Instance.Tournament.GetTimeTable(_dayId);
+                for (var i = 0; i < _courtIds.Count; i++)
+                    if (!courtsList.GetItemChecked(i) && grid.ContainsKey(_courtIds[i]) && grid[_courtIds[i]].Exists(p => p.MatchId > 0))
+                        throw new Exception("Операція неможлива");
                 for (var i = 0; i < _courtIds.Count; i++)
                     if (!courtsList.GetItemChecked(i))
                         Singleton.Instance.Tournament.SetCourtToDay(_dayId, _courtIds[i], false);
