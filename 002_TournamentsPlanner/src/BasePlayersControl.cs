@@ -206,7 +206,7 @@ namespace TournamentsPlanner
                         // in grid order is selected.
                         if (GenericMetod.StringInString((string)row.Cells["LastName"].Value + (string)row.Cells["FirstName"].Value, searchString) == true)
                         {
-                            row.Cells["LastName"].Selected = true;
+                            BasePlayers.CurrentCell = row.Cells["LastName"];
                             break;
                         }
                     }

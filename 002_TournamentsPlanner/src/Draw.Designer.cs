@@ -63,7 +63,7 @@ namespace TournamentsPlanner
             label2 = new Label();
             label3 = new Label();
             label4 = new Label();
-            countLL = new NumericUpDown();
+            countLL = new MyNumericUpDown();
             DrawStart = new Button();
             gridSize = new Label();
             countPlayers = new Label();
@@ -74,8 +74,8 @@ namespace TournamentsPlanner
             label6 = new Label();
             Common = new Panel();
             Group = new Panel();
-            numericUpDown2 = new NumericUpDown();
-            numericUpDown1 = new NumericUpDown();
+            numericUpDown2 = new MyNumericUpDown();
+            numericUpDown1 = new MyNumericUpDown();
             checkBox1 = new CheckBox();
             groupCountPlayers = new Label();
             label8 = new Label();

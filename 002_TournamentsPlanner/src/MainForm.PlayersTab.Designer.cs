@@ -19,7 +19,7 @@ namespace TournamentsPlanner
             this.listLabel = new System.Windows.Forms.Label();
             this.listChoice = new System.Windows.Forms.ComboBox();
             this.seedsLabel = new System.Windows.Forms.Label();
-            this.seedsCount = new System.Windows.Forms.NumericUpDown();
+            this.seedsCount = new MyNumericUpDown();
             this.entriesMenu = new System.Windows.Forms.ContextMenuStrip();
             this.moveToListItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyToListItem = new System.Windows.Forms.ToolStripMenuItem();

@@ -96,9 +96,9 @@ namespace TournamentsPlanner
             this.courtName = new System.Windows.Forms.TextBox();
             this.categoriesPanel = new System.Windows.Forms.Panel();
             this.categorySettingsChoice = new System.Windows.Forms.ComboBox();
-            this.categoryMainSize = new System.Windows.Forms.NumericUpDown();
-            this.categoryQualSize = new System.Windows.Forms.NumericUpDown();
-            this.categoryQualWin = new System.Windows.Forms.NumericUpDown();
+            this.categoryMainSize = new MyNumericUpDown();
+            this.categoryQualSize = new MyNumericUpDown();
+            this.categoryQualWin = new MyNumericUpDown();
             this.categoryConsolation = new System.Windows.Forms.ComboBox();
             this.categoryShortSets = new System.Windows.Forms.CheckBox();
             this.categoryLongTieBreak = new System.Windows.Forms.CheckBox();

@@ -182,7 +182,8 @@ namespace TournamentsPlanner
             {
                 var t = Singleton.Instance.Tournament;
                 t.SetTournamentMainDrawSize(catId, (int)categoryMainSize.Value);
-                t.SetTournamentQualDrawSize(catId, (int)categoryQualSize.Value, (int)categoryQualWin.Value);
+                // A qualifying draw needs at least one qualifier; the model never ends on 0.
+                t.SetTournamentQualDrawSize(catId, (int)categoryQualSize.Value, (int)Math.Max(categoryQualWin.Value, Math.Min(categoryQualSize.Value, 1)));
                 var round = categoryConsolation.SelectedItem as ComboItem;
                 t.SetTournamentMaxConsolationRound(catId, round == null ? 0 : round.ToInt());
                 t.SetShortSets(catId, categoryShortSets.Checked);

@@ -233,6 +233,9 @@ namespace TournamentsPlanner
 
 		private void SetsKeyDown(object sender, KeyEventArgs e)
 		{
+			// Mono's click can leave the caret past the end of a short score; the key would then throw.
+			if (((TextBox)sender).SelectionStart > ((TextBox)sender).TextLength)
+				((TextBox)sender).Select(((TextBox)sender).TextLength, 0);
 			// Left and right leave the box only once the caret is at its start or end.
 			if ((e.KeyValue == 37 && ((TextBox)sender).SelectionStart != 0) || (e.KeyValue == 39 && ((TextBox)sender).SelectionStart != ((TextBox)sender).TextLength))
 				return;

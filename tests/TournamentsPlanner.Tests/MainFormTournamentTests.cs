@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using pt;
 using Xunit;
@@ -80,6 +81,20 @@ namespace TournamentsPlanner.Tests
                 Assert.True(t.IsLongTieBreak(Men));
                 // The size the tester tries above the maximum: the model refuses, the tab shows the error.
                 Assert.ThrowsAny<Exception>(() => t.SetTournamentMainDrawSize(Men, 200));
+            }
+        }
+
+        [Fact]
+        public void QualifyingDrawGetsAtLeastOneQualifier()
+        {
+            using (var form = MainFormTests.NewMainForm("tour-qual.pt"))
+            {
+                Find<ComboBox>(form, "categorySettingsChoice").SelectedIndex = Men;
+                Find<NumericUpDown>(form, "categoryQualSize").Value = 16;
+                Find<NumericUpDown>(form, "categoryQualWin").Value = 0;
+                // The model never returns for 0 qualifiers.
+                Assert.True(Task.Run(() => form.CategoryApplyClick(null, EventArgs.Empty)).Wait(10000));
+                Assert.Equal(1, Singleton.Instance.Tournament.GetTournamentQualWinSize(Men));
             }
         }
 

@@ -44,7 +44,7 @@ namespace TournamentsPlanner.Print
             Panel panel2 = new Panel();
             isConsolationRounds = new CheckBox();
             сonsolationRounds = new ComboBox();
-            numericUpDown1 = new NumericUpDown();
+            numericUpDown1 = new MyNumericUpDown();
             label5 = new Label();
             label4 = new Label();
             Label label3 = new Label();

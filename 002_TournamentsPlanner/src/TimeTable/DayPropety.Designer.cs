@@ -34,7 +34,7 @@ namespace TournamentsPlanner.TimeTable
             System.Windows.Forms.Button Ok;
             System.Windows.Forms.Button cancel;
             this.courtsList = new System.Windows.Forms.CheckedListBox();
-            this.rounds = new System.Windows.Forms.NumericUpDown();
+            this.rounds = new MyNumericUpDown();
             this.freeText = new System.Windows.Forms.TextBox();
             labelCourts = new System.Windows.Forms.Label();
             labelRounds = new System.Windows.Forms.Label();
