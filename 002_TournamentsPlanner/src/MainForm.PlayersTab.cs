@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
 using pt;
 using TournamentsPlanner.Print;
@@ -390,7 +391,28 @@ namespace TournamentsPlanner
             try
             {
                 listPrintPreview.Document = PrepareListPrint();
+                // Mono's preview window has a ToolBar whose print button (tag 0) does nothing.
+                foreach (var bar in listPrintPreview.Controls.OfType<ToolBar>())
+                {
+                    bar.ButtonClick -= ListPreviewButtonClick;
+                    bar.ButtonClick += ListPreviewButtonClick;
+                }
                 listPrintPreview.ShowDialog(this);
+            }
+            catch (Exception ex)
+            {
+                GenericMetod.ErrorMessage(ex.Message, "PrintListClick");
+            }
+        }
+
+        private void ListPreviewButtonClick(object sender, ToolBarButtonClickEventArgs e)
+        {
+            if (!Equals(e.Button.Tag, 0))
+                return;
+            try
+            {
+                listPrintDocument.PrintController = new StandardPrintController();
+                listPrintDocument.Print();
             }
             catch (Exception ex)
             {

@@ -1,28 +1,35 @@
-using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using pt;
 
 namespace TournamentsPlanner
 {
     /// <summary>
-    /// Новий гравець бази: властивості нового Player у PropertyGrid. Після OK гравець - у Player.
+    /// Новий гравець бази: код (порожній - модель дасть свій), прізвище, ім'я, місто, дата
+    /// народження, стать і рейтинг. Після OK гравець - у Player.
     /// </summary>
     public partial class NewPlayer : Form
     {
-        static NewPlayer()
-        {
-            // Рейтинг розгортається в PropertyGrid, щоб його значення можна було ввести.
-            TypeDescriptor.AddAttributes(typeof(Rating), new TypeConverterAttribute(typeof(ExpandableObjectConverter)));
-        }
-
         public NewPlayer()
         {
             InitializeComponent();
-            Player = new Player { BirthDate = DateTime.Today };
-            playerProperties.SelectedObject = Player;
+            sex.SelectedIndex = 0;
         }
 
-        public Player Player { get; private set; }
+        public Player Player
+        {
+            get
+            {
+                return new Player
+                {
+                    BasePass = code.Text.Trim(),
+                    LastName = lastName.Text.Trim(),
+                    FirstName = firstName.Text.Trim(),
+                    City = city.Text.Trim(),
+                    BirthDate = birthDate.Value.Date,
+                    Sex = (string)sex.SelectedItem,
+                    Rating = new Rating { Value = (int)rating.Value }
+                };
+            }
+        }
     }
 }

@@ -433,7 +433,7 @@ namespace
             if (s == "")
                 s = "Запис на Lucky Loser до:\n" +
                     "Запис альтернативи пари до:";
-            g.DrawString(s, fontTimeTable, fontBrush, (RectangleF)r, new StringFormat());
+            g.DrawString(s, fontTimeTable, fontBrush, (RectangleF)r, new StringFormat(StringFormatFlags.NoClip));
             sx = sx + bigColumnWidth;
             r = new Rectangle(sx, y, minColumnWidth, 26);
             g.DrawRectangle(pen, r);

@@ -81,7 +81,7 @@ namespace TournamentsPlanner.Tests
             using (var dialog = new NewPlayer())
             {
                 dialog.Show();
-                dialog.Player.LastName = "Новак";
+                dialog.Controls.Find("lastName", true).Single().Text = "Новак";
                 ((Button)dialog.Controls.Find("Ok", true).Single()).PerformClick();
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
 

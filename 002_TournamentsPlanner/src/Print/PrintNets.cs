@@ -214,6 +214,8 @@ namespace TournamentsPlanner.Print
                     // Rebuilds the printer after the dialog so printing starts from the first page
                     // with the current selection.
                     Printing();
+                    // Mono's preview leaves its own controller on the document, which only redraws the preview.
+                    printDocument1.PrintController = new StandardPrintController();
                     printDocument1.Print();
                 }
             }

@@ -113,6 +113,8 @@ namespace TournamentsPlanner.Print
 		        // The printer is rebuilt after the dialog, so the current day, referee flag and
 		        // orientation are read at print time.
 		        _myPrinter = new PrinterTimeTable(printDocument1, _dayId, checkBoxShowReferee.Checked);
+		        // Mono's preview leaves its own controller on the document, which only redraws the preview.
+		        printDocument1.PrintController = new StandardPrintController();
 		        printDocument1.Print();
             }
 		    catch (Exception ex) {

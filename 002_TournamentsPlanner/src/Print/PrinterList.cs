@@ -296,7 +296,7 @@ namespace TournamentsPlanner.Print
             var stringFormat = new StringFormat
                                    {
                                        Trimming = StringTrimming.Word,
-                                       FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.LineLimit,
+                                       FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.LineLimit | StringFormatFlags.NoClip,
                                        Alignment = StringAlignment.Near,
                                        LineAlignment = StringAlignment.Center
                                    };

@@ -375,7 +375,7 @@ namespace TournamentsPlanner.Print
 			Pen pen = new Pen(Color.Black);
 			int currentLegIndex = 0;
 			int matchIndexInLeg = -1;
-			StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
+			StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip);
 			Font regularFont = new Font("Arial", fontSize, FontStyle.Regular);
 			Font boldFont = new Font("Arial", fontSize, FontStyle.Bold);
 			Font italicFont = new Font("Arial", fontSize, FontStyle.Italic);
@@ -992,7 +992,7 @@ namespace TournamentsPlanner.Print
 			float x = left + 90f;
 			float y = top;
 			float width = columnWidth;
-			var format = new StringFormat();
+			var format = new StringFormat(StringFormatFlags.NoClip);
 			var size = g.MeasureString(s, font);
 			var textRect = new RectangleF(x, y, width, size.Height);
 			g.DrawString(s, font, textBrush, textRect, format);
