@@ -69,11 +69,11 @@ namespace TournamentsPlanner
 						newRow["LastName"] = "X";
 					}
 
-					// Captions, visibility and widths need the columns that binding generates, so
-					// they are set after this line.
 					// Mono binds again when the grid's handle is created, which would drop the column
 					// setup below, so the handle is made first.
 					_ = LLPlayers.Handle;
+					// Captions, visibility and widths need the columns that binding generates, so
+					// they are set after this line.
 					LLPlayers.DataSource = dv;
 					LLPlayers.Columns["LastName"].HeaderText = Resources.Players_LastName;
 					LLPlayers.Columns["FirstName"].HeaderText = Resources.Players_FirstName;
