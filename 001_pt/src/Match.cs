@@ -67,13 +67,17 @@ namespace pt
 
         /// <summary>
         /// Copies the ids, the links and the layout, and always clears the selection and time-table
-        /// flags on the copy. Sets, results, pretenders, team names and the colour are not taken
-        /// over.
+        /// flags on the copy. The copy starts with empty sets; results, pretenders, team names and
+        /// the colour are not taken over.
         /// </summary>
         public Match(Match m)
         {
+            MemAllocation();
+            this.topPoint = m.topPoint;
             this.bottomPoint = m.bottomPoint;
             this.isFirstInNextMatch = m.isFirstInNextMatch;
+            this.isFirstInAltMatch = m.isFirstInAltMatch;
+            this.isAltPosInitiated = m.isAltPosInitiated;
             this.isInTimeTable = false;
             this.isSelected = false;
             this.matchId = m.matchId;

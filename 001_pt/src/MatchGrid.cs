@@ -137,7 +137,8 @@ namespace pt
         /// <summary>
         /// Keeps the value when value·2^k equals size for some k≥1. Otherwise it falls back to size
         /// halved once per doubling tried. For example, with size 16, the value 4 is kept, while 3
-        /// tries 6 and 12 and becomes 16/4 = 4. A value that was already stored stays unchanged.
+        /// tries 6 and 12 and becomes 16/4 = 4. A value that was already stored stays unchanged,
+        /// and 0 clears it, as InSize 0 does.
         /// </summary>
         public int OutSize
         {
@@ -150,7 +151,7 @@ namespace pt
                 winner_size = value * 2;
                 while (winner_size <= this.size)
                 {
-                    if (winner_size == this.size)
+                    if (winner_size == this.size || value == 0)
                     {
                         this.winSize = value;
                         break;

@@ -34,13 +34,10 @@ namespace pt
             rating = new Rating();
             ratings = new Dictionary<int, Rating>();
         }
-        /// <summary>
-        /// This constructor leaves ratings null; Rating rebuilds it on first read, but GetRating
-        /// and SetRating dereference it directly.
-        /// </summary>
         public Player(string lastName, string firstName, string city, DateTime birthDate, int playerNum, int rating, bool isMale)
         {
             ageCategoryId = -1;
+            ratings = new Dictionary<int, Rating>();
             this.lastName = lastName;
             this.firstName = firstName;
             this.city = city;
@@ -138,11 +135,10 @@ namespace pt
                 else
                     return ratings[ageCategoryId]; 
             }
-            // The setter copies only Value into the fallback rating, never into the per-category
-            // entry the getter may return.
+            // The setter copies Value into the rating the getter returns.
             set
             {
-                rating.Value = value.Value; 
+                Rating.Value = value.Value; 
             }
         }
         internal Rating RatingOld

@@ -500,7 +500,7 @@ namespace pt
             else
             {
                 if (isIn)
-                    timeGrid[dayId].Add(courtId, GenerateMatchList());
+                    timeGrid[dayId].Add(courtId, GenerateMatchList(GetDayRounds(dayId)));
                 else
                 {
                     foreach (TimePlace tp in timeGrid[dayId][courtId])

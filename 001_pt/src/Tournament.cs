@@ -1244,7 +1244,7 @@ namespace pt
                 Dictionary<int, List<int>> consRounds = InitConsolationGrids(mainGrid.InSize, isRestart);
 
                 this.mainGrid.Init(isRestart, consRounds);
-                this.mainGrid.drawPlayerNum = drawPlayers.Count + qqPlayers.Count + llPlayers.Count;
+                this.mainGrid.drawPlayerNum = drawPlayers.Count;
             }
             catch (InvalidOperationException)
             {
@@ -1281,8 +1281,9 @@ namespace pt
 
             // Таблица позиций сеяных игроков
             List<int> seedTable = new List<int>(lastMainSeedNum);
+            // Each seed starts at its own index; with one seed the loop below leaves it there.
             for (int i = 0; i < lastMainSeedNum; i++)
-                seedTable.Add(-1);
+                seedTable.Add(i);
 
             // Builds the slot order by doubling. For 8 seeds: seeds 0 and 1 go to the two ends
             // (slots 0 and 7); seeds 2 and 3 are shuffled into slots 3 and 4; seeds 4 to 7 are
@@ -1301,15 +1302,8 @@ namespace pt
                     for (int pos = 0; pos < powRound; pos++)
                         positions.Add(powRound + pos);
 
-                    // Random comparer used as a shuffle. Only pairs of seeds within the same band
-                    // swap places.
-                    positions.Sort(delegate (int i1, int i2)
-                    {
-                        if (i1 == i2)
-                            return 0;
-                        else
-                            return rand.Next(0, 2) == 0 ? -1 : 1;
-                    });
+                    // Shuffled by random keys. Only seeds within the same band swap places.
+                    positions = positions.OrderBy(p => rand.Next()).ToList();
 
                     int step = lastMainSeedNum / powRound;
                     for (int pos = 0; pos < powRound / 2; pos++)
@@ -1637,13 +1631,7 @@ namespace pt
             // Group winners (place 1) are placed first, shuffled.
             int currPos = 1;
             // перемешиваем победителей групп
-            posInGroup[currPos].Sort(delegate (int i1, int i2)
-            {
-                if (i1 == i2)
-                    return 0;
-                else
-                    return rand.Next(0, 2) == 0 ? -1 : 1;
-            });
+            posInGroup[currPos] = posInGroup[currPos].OrderBy(p => rand.Next()).ToList();
             // расставляем первые номера групп
             int freeZone = 0;
             int posInList;
@@ -1673,16 +1661,10 @@ namespace pt
                 int pos = posInGroup.Keys.ElementAt(tPos);
                 if (1 == pos)
                     continue;
-                posInGroup[pos].Sort(delegate (int i1, int i2)
-                {
-                    if (i1 == i2)
-                        return 0;
-                    else
-                        return rand.Next(0, 2) == 0 ? -1 : 1;
-                });
+                posInGroup[pos] = posInGroup[pos].OrderBy(p => rand.Next()).ToList();
                 // The search tries, in order: an empty pair of slots in the other half, then a
-                // slot in that half next to a player from another group, then the same anywhere,
-                // then any empty slot.
+                // slot in that half next to a player from another group, then the same or a slot
+                // with an empty neighbour anywhere, then any empty slot.
                 foreach (int player in posInGroup[pos])
                 {
                     int startFreeZone = (int)(sPositions[plGroups[player]]);
@@ -1729,15 +1711,15 @@ namespace pt
                             }
                         }
                     }
-                    // ищем любой слот с соседом из другой группы (по всей сетке)
+                    // ищем любой слот с соседом из другой группы или без соседа (по всей сетке)
                     for (int i = 0; posInList == -1 && i < this.mainGrid.InSize; i++)
                     {
                         if (ppInMGrid[i] == -1)
                         {
                             if ((i % 2 == 0
-                                && plGroups[ppInMGrid[i + 1]] != plGroups[player])
+                                && (ppInMGrid[i + 1] == -1 || plGroups[ppInMGrid[i + 1]] != plGroups[player]))
                                 || (i % 2 != 0
-                                && plGroups[ppInMGrid[i - 1]] != plGroups[player]))
+                                && (ppInMGrid[i - 1] == -1 || plGroups[ppInMGrid[i - 1]] != plGroups[player])))
                             {
                                 posInList = i;
                             }
@@ -1753,7 +1735,7 @@ namespace pt
                     }
                     // ставим в слот
                     ppInMGrid[posInList] = player;
-                    sPositions[plGroups[player]] = (int)(this.mainGrid.InSize / posInList + 1 >= 2 ? 1 : 2);
+                    sPositions[plGroups[player]] = (int)(this.mainGrid.InSize / (posInList + 1) >= 2 ? 1 : 2);
                 }
             }
             // после расставления, регистрируем матчи
@@ -2205,7 +2187,7 @@ namespace pt
                 {
                     curMatch = rand.Next(0, matchesInPart) + part1 * matchesInPart;
                 } while (!firstMatches[curMatch].IsEmpty());
-                firstMatches[curMatch].SetX(rand.Next(1, 2));
+                firstMatches[curMatch].SetX(rand.Next(1, 3));
             }
         }
 
@@ -2577,21 +2559,7 @@ namespace pt
             Random rand = new Random(System.DateTime.Now.Millisecond);
 
             // Сортируем по рейтингу, равные рейтинги - в случайном порядке
-            drawPlayers.Sort((player1, player2) =>
-            {
-                int flag = 0;
-
-                // Сначала сравнение по рейтингу
-                if (flag == 0)
-                    flag = player1.Rating.CompareTo(player2.Rating);
-
-                // Потом по рандому для равных рейтингов
-                if (flag == 0 && !ReferenceEquals(player1, player2))
-                    flag = (rand.Next(0, 2) == 0) ? -1 : 1;
-
-                return flag;
-            }
-                );
+            drawPlayers = drawPlayers.OrderBy(player => player.Rating).ThenBy(player => rand.Next()).ToList();
 
             if (list == (int)Lists.Main)
             {

@@ -197,7 +197,7 @@ namespace pt
                 zip.Password = TournamentsManager.zipPass;
                 zip["save"].Extract(ms);
                 ms.Position = 0;
-                other = (TournamentManager)new BinaryFormatter().Deserialize(ms);
+                other = (TournamentManager)new BinaryFormatter { Binder = new TournamentFileBinder() }.Deserialize(ms);
             }
             if (other.settings.fileFormat != settings.fileFormat)
                 throw new FormatException("Формат файлу не підтримується");

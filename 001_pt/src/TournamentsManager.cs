@@ -321,7 +321,7 @@ namespace pt
                 //якщо файл не порожній
                 if (fs.Length > 0 && File.Exists(TempPath + "\\save"))
                 {
-                    BinaryFormatter formatter = new BinaryFormatter();
+                    BinaryFormatter formatter = new BinaryFormatter { Binder = new TournamentFileBinder() };
                     TournamentManager newTournament = 
                         (TournamentManager)formatter.Deserialize(fs);
                     if (newTournament.settings.fileFormat != Settings.Instance.fileFormat)
@@ -1535,18 +1535,19 @@ namespace pt
             {
                 //Запись загруженного файла.
 
-                FileStream fs = new FileStream(localFilePath, FileMode.Create);
-                int bufferSize = 1024;
-                Byte[] buffer = new Byte[bufferSize];
-                int bytesRead = 0;
-                // read from the input stream 1K at a time and write
-                // them to the output stream
-                while ((bytesRead = file.Read(buffer, 0, bufferSize)) > 0)
+                using (file)
+                using (FileStream fs = new FileStream(localFilePath, FileMode.Create))
                 {
-                    fs.Write(buffer, 0, bytesRead);
+                    int bufferSize = 1024;
+                    Byte[] buffer = new Byte[bufferSize];
+                    int bytesRead = 0;
+                    // read from the input stream 1K at a time and write
+                    // them to the output stream
+                    while ((bytesRead = file.Read(buffer, 0, bufferSize)) > 0)
+                    {
+                        fs.Write(buffer, 0, bytesRead);
+                    }
                 }
-                fs.Close();
-                file.Close();
 
 
                 //Проверка записанного файла.

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using pt;
 using Xunit;
@@ -34,6 +35,14 @@ namespace TournamentsPlanner.Tests
             Assert.Equal(semi[0].MatchId, first[0].NextMatchId);
             Assert.Equal("P1", semi[0].Player1);
             Assert.Equal(t.GetPlayerByPass(Men, "P1").ToString(), semi[0].Team1);
+
+            // A single seed goes to the bottom of the draw.
+            t = Fixture.NewTournament();
+            Fixture.AddPlayers(t, Men, Main, 8);
+            t.SetTournamentMainDrawSize(Men, 8);
+            t.StartSeeding(Men, Main, 1);
+            t.StartMainDraw(Men, 0);
+            Assert.Equal("P1", t.GetMainLegs(Men)[0].GetAllMatches()[3].Player2);
         }
 
         [Fact]
@@ -89,6 +98,36 @@ namespace TournamentsPlanner.Tests
         }
 
         [Fact]
+        public void SecondStagePlacesEveryGroupAndKeepsGroupMatesApart()
+        {
+            // Two groups of 8 all go on (the last places once met an empty pair in the other
+            // half); four groups of 4 fit 16 with no group mates meeting in the first round.
+            foreach (int groups in new[] { 2, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4 })
+            {
+                var t = Fixture.NewTournament();
+                Fixture.AddPlayers(t, Men, Main, 16);
+                t.SetTournamentMainDrawSize(Men, 16);
+                t.StartGroupDraw(Men, groups, groups, false);
+                var stage = new DataTable();
+                stage.Columns.Add("Гравець", typeof(PlayerExt));
+                stage.Columns.Add("Очки", typeof(int));
+                stage.Columns.Add("Місце в групі", typeof(int));
+                stage.Columns.Add("Група", typeof(string));
+                for (int g = 0; g < groups; g++)
+                {
+                    var group = t.GetGroup(Men, g);
+                    for (int j = 0; j < group.NumPlayers; j++)
+                        stage.Rows.Add(t.GetPlayerByPass(Men, group.GetBasePass(j)), 0, j + 1, group.ToString());
+                }
+                t.Init2ndStage(Men, stage);
+
+                var groupOf = stage.Rows.Cast<DataRow>().ToDictionary(r => ((PlayerExt)r[0]).BasePass, r => (string)r[3]);
+                var legs = t.GetMainLegs(Men);
+                Assert.All(legs[legs.Count - 4].GetAllMatches(), m => Assert.NotEqual(groupOf[m.Player1], groupOf[m.Player2]));
+            }
+        }
+
+        [Fact]
         public void ConsolationDrawTakesTheConsolationList()
         {
             var t = Fixture.NewTournament();
@@ -113,6 +152,9 @@ namespace TournamentsPlanner.Tests
             // Qualifying sizes round up to 2^k or, above 6, 3*2^k; the main draw to 2^k only.
             t.SetTournamentQualDrawSize(0, 10, 4);
             Assert.Equal(12, t.GetTournamentQualDrawSize(0));
+            // 0 qualifiers clears the number instead of hanging.
+            Assert.True(System.Threading.Tasks.Task.Run(() => t.SetTournamentQualDrawSize(0, 8, 0)).Wait(10000));
+            Assert.Equal(0, t.GetTournamentQualWinSize(0));
             t.SetTournamentMainDrawSize(Men, 5);
             Assert.Equal(8, t.GetTournamentMainDrawSize(Men));
             Assert.ThrowsAny<Exception>(() => t.SetTournamentMainDrawSize(Men, 200));

@@ -61,6 +61,9 @@ namespace TournamentsPlanner.Tests
                 Assert.False(t.IsCourtInDay(day, court));
                 Assert.Equal(3, t.GetDayRounds(day));
                 Assert.Equal("Відкриття о 9:00", t.GetDayFreeText(day));
+                // A court put back on the day gets the day's rounds.
+                t.SetCourtToDay(day, court, true);
+                Assert.Equal(3, t.GetTimeTable(day)[court].Count);
             }
         }
     }
