@@ -92,9 +92,10 @@ namespace TournamentsPlanner
 				var sets = m.GetSets();
 				for (var i = 0; i < 3; i++)
 				{
-					// Zero is shown as an empty box, and Button1Click saves an empty box as zero.
-					_rezults[i].Text = sets[i].score1 == 0 ? "" : sets[i].score1.ToString();
-					_rezults[3+i].Text = sets[i].score2 == 0 ? "" : sets[i].score2.ToString();
+					// A set not played (0-0) is shown as empty boxes, and Button1Click saves an empty
+					// box as zero. A played set shows its 0, so the change handler does not fill it.
+					_rezults[i].Text = sets[i].score1 == 0 && sets[i].score2 == 0 ? "" : sets[i].score1.ToString();
+					_rezults[3+i].Text = sets[i].score1 == 0 && sets[i].score2 == 0 ? "" : sets[i].score2.ToString();
 					_rezults[6+i].Text = sets[i].tieBreak == 0 ? "" : sets[i].tieBreak.ToString();
 				}
 			}
@@ -118,7 +119,7 @@ namespace TournamentsPlanner
 		}
 
 		/// <summary>
-		/// Edits to the second and third sets also rederive the winner.
+		/// Edits to any set rederive the winner.
 		/// </summary>
 		private void TextBox1TextChanged(object sender, EventArgs e)
 		{
@@ -129,9 +130,11 @@ namespace TournamentsPlanner
 				{
 					case "set11":
 						CalcScore(set11, set12, set13);
+						CalcReSult();
 						break;
 					case "set12":
 						CalcScore(set12, set11, set13);
+						CalcReSult();
 						break;
 					case "set21":
 						CalcScore(set21, set22, set23);
@@ -236,6 +239,9 @@ namespace TournamentsPlanner
 			// Mono's click can leave the caret past the end of a short score; the key would then throw.
 			if (((TextBox)sender).SelectionStart > ((TextBox)sender).TextLength)
 				((TextBox)sender).Select(((TextBox)sender).TextLength, 0);
+			// With Shift a digit key types a symbol, which is no score.
+			if (e.Shift && e.KeyValue >= 48 && e.KeyValue <= 57)
+				e.SuppressKeyPress = true;
 			// Left and right leave the box only once the caret is at its start or end.
 			if ((e.KeyValue == 37 && ((TextBox)sender).SelectionStart != 0) || (e.KeyValue == 39 && ((TextBox)sender).SelectionStart != ((TextBox)sender).TextLength))
 				return;

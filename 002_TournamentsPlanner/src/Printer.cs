@@ -288,14 +288,14 @@ namespace TournamentsPlanner
             // for dates, place, category importance and main referee.
             float currentY = 0;
             float currentX = leftMargin;
-            SolidBrush myBrush = new SolidBrush(Color.Black);
-            StringFormat strFormat = new StringFormat();
+            using SolidBrush myBrush = new SolidBrush(Color.Black);
+            using StringFormat strFormat = new StringFormat();
             strFormat.FormatFlags = StringFormatFlags.NoClip;
             strFormat.Alignment = StringAlignment.Near;
-            Font fnt1 = new Font("Arial", 8, FontStyle.Bold, GraphicsUnit.Point);
-            Font fnt2 = new Font("Arial", 7, FontStyle.Bold, GraphicsUnit.Point);
-            Font fnt3 = new Font("Arial", 10, FontStyle.Bold, GraphicsUnit.Point);
-            Font fnt4 = new Font("Arial", 20, FontStyle.Bold, GraphicsUnit.Point);
+            using Font fnt1 = new Font("Arial", 8, FontStyle.Bold, GraphicsUnit.Point);
+            using Font fnt2 = new Font("Arial", 7, FontStyle.Bold, GraphicsUnit.Point);
+            using Font fnt3 = new Font("Arial", 10, FontStyle.Bold, GraphicsUnit.Point);
+            using Font fnt4 = new Font("Arial", 20, FontStyle.Bold, GraphicsUnit.Point);
             String str;
             str = Singleton.Instance.Tournament.GetTournamentName();
             RectangleF drawRect = new RectangleF(currentX, currentY, g.MeasureString(str, fnt4).Width, g.MeasureString(str, fnt4).Height);
@@ -599,7 +599,7 @@ namespace TournamentsPlanner
                     g.DrawString(theDataGridView.Columns[i].HeaderText, fnt,
                         myForeGroundBrush, drawRect, cellFormat);
                     //Print Cell Border
-                    if (theDataGridView.RowHeadersBorderStyle != DataGridViewHeaderBorderStyle.None)
+                    if (theDataGridView.ColumnHeadersBorderStyle != DataGridViewHeaderBorderStyle.None)
                         g.DrawRectangle(myPen, currentX, currentY, tmpC, rowHeaderHeight);
                     currentX += tmpC;
                 }
@@ -837,14 +837,14 @@ namespace TournamentsPlanner
                                 //name
                                 rc = new Rectangle(dxCell, Y, nameCellWidth, dyRow);
                                 Player pl = Singleton.Instance.Tournament.GetPlayerByPass(ageCategory, gr.GetBasePass(j));
+                                draw = "";
                                 if (pl != null)
                                 {
                                     draw = pl.ToString();
                                     // Doubles team names are split onto two lines at " / ".
                                     draw = draw.Replace(" / ", "\n");
                                 }
-                                // If the slot has no player, draw keeps the text from the previous
-                                // cell. It starts as an empty string.
+                                // A slot with no player prints nothing.
                                 g.DrawString(draw, f8, stb, GenericMetod.CenterText(f8, g, draw, rc, true, false));
                             }
                             else
@@ -1350,6 +1350,8 @@ namespace TournamentsPlanner
             // the image.
             DrawNets(graph);
             bmp.Save(fileName);
+            graph.Dispose();
+            bmp.Dispose();
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace
         /// <summary>
         /// These four fields carry paging state between successive calls for the same document. The
         /// page counters are 1-based. _tmpCourt and _tmpNum are the court and slot offsets where
-        /// the next page starts.
+        /// the next page starts. Clear resets them for the next print.
         /// </summary>
         int _pageNumberCourt = 1;
         int _pageNumberNum = 1;
@@ -30,6 +30,15 @@ namespace
             _isShowReferee = isShowReferee;
             _bottomTableHeight = 40;
             DayId = dayId;
+        }
+
+        public override void Clear()
+        {
+            base.Clear();
+            _pageNumberCourt = 1;
+            _pageNumberNum = 1;
+            _tmpCourt = 0;
+            _tmpNum = 0;
         }
 
         /// <summary>
@@ -131,10 +140,10 @@ namespace
                     yStart = HeaderSize + 20;
 
                 int xStart;
-                // With fewer courts than a page holds, the grid is centred on the remaining court
-                // count. Otherwise it is centred on a full page of columns. The extra 25 is the
-                // slot-number column.
-                if (count < maxColCountOnPage)
+                // With fewer courts left than a page holds, the grid is centred on the remaining
+                // court count. Otherwise it is centred on a full page of columns. The extra 25 is
+                // the slot-number column.
+                if (counts < maxColCountOnPage)
                     xStart = LeftMargin + ((PageWidth - (counts * cellWidth) - 25 - LeftMargin - RightMargin) / 2);
                 else
                     xStart = LeftMargin +

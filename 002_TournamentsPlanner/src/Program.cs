@@ -34,23 +34,29 @@ namespace TournamentsPlanner
             }
             catch (AbandonedMutexException) { }
 
-            // The file lists one path per line. Paths that no longer exist are skipped, and the
-            // list itself is deleted afterwards.
+            // The file lists one path per line. Paths that no longer exist or can't be deleted are
+            // skipped, and the list itself is deleted afterwards.
             var deleteFile = new FileInfo(Application.StartupPath + "\\FilesToDelete");
             if (deleteFile.Exists)
             {
-                var reader = new StreamReader(deleteFile.FullName);
-                while (true)
+                using (var reader = new StreamReader(deleteFile.FullName))
                 {
-                    var name = reader.ReadLine();
-                    if (name == null)
-                        break;
+                    while (true)
+                    {
+                        var name = reader.ReadLine();
+                        if (name == null)
+                            break;
 
-                    var fileToDelete = new FileInfo(name);
-                    if (fileToDelete.Exists)
-                        fileToDelete.Delete();
+                        var fileToDelete = new FileInfo(name);
+                        try
+                        {
+                            if (fileToDelete.Exists)
+                                fileToDelete.Delete();
+                        }
+                        catch (IOException) { }
+                        catch (UnauthorizedAccessException) { }
+                    }
                 }
-                reader.Close();
                 deleteFile.Delete();
             }
 

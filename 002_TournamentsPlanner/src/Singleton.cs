@@ -32,6 +32,7 @@ namespace TournamentsPlanner {
                     // are then copied into m.
                     var pm = new MatchResult(ref mutM, ageCategory);
                     ret = pm.ShowDialog();
+                    pm.Dispose();
                     if (ret == System.Windows.Forms.DialogResult.OK) {
                         var mSets = m.GetSets();
                         var mutMSets = mutM.GetSets();

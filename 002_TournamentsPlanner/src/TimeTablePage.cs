@@ -70,6 +70,8 @@ namespace TournamentsPlanner {
             this._numbers.Clear();
             this._timeTableCells.Clear();
 
+            while (this.Controls.Count > 0)
+                this.Controls[0].Dispose();
             this.Controls.Clear();
 
             var courts = Singleton.Instance.Tournament.GetCourts();
@@ -132,8 +134,8 @@ namespace TournamentsPlanner {
                 this.Controls.Add(cell);
             }
 
-            // The old selection id can survive a reload. If it is still 0, SelectCell returns
-            // early and the new cell 0 never gets IsSelected.
+            // The old selection id belongs to the removed cells, so the new cell 0 is selected anew.
+            this._selectedCell = -1;
             this.SelectCell(0);
         }
 
@@ -186,6 +188,7 @@ namespace TournamentsPlanner {
             try {
                 var dp = new DayPropety(this._dayId);
                 var res = dp.ShowDialog();
+                dp.Dispose();
                 if (res == DialogResult.Cancel) {
                     return;
                 }
@@ -378,7 +381,7 @@ namespace TournamentsPlanner {
         /// raderar infromationcell eller match och skickar information till rankingen
         /// </summary>
         private void DeletCell() {
-            var cell = this._timeTableCells[this._selectedCell];
+            if (!this._timeTableCells.TryGetValue(this._selectedCell, out TimeTableCell cell)) return;
             if (cell.IsFill) {
                 // Listeners are told before Match is cleared, so they still receive the removed
                 // match id. With no subscriber, _pageChange is null and this call throws.
@@ -401,7 +404,7 @@ namespace TournamentsPlanner {
         /// anropas av flera metoder
         /// </summary>
         private void EnterCell() {
-            var cell = this._timeTableCells[this._selectedCell];
+            if (!this._timeTableCells.TryGetValue(this._selectedCell, out TimeTableCell cell)) return;
             if (cell.IsFill) {
                 if (cell.SetResultToMatch() == DialogResult.OK) {
                     // Ranking is notified only when the result dialog returns OK. Cancelling
@@ -418,6 +421,7 @@ namespace TournamentsPlanner {
         private void DayPrintClick(object sender, EventArgs e) {
             var printDialog = new PrintTimeTable(this._dayId);
             printDialog.ShowDialog();
+            printDialog.Dispose();
         }
 
         /// <summary>
@@ -530,13 +534,13 @@ namespace TournamentsPlanner {
                 }
 
                 // Selection is cleared across the page, and SelectCell below then marks only the
-                // drop target. If the drop target is already the selected id, SelectCell returns
-                // early and no cell stays marked.
+                // drop target, also when it was the selected cell.
                 foreach (var item in this._timeTableCells.Values) {
                     item.IsSelected = false;
                     item.ClearLabelFont();
                 }
 
+                this._selectedCell = -1;
                 this.SelectCell(cell.Id);
 
             } catch (Exception ug) {
@@ -560,11 +564,10 @@ namespace TournamentsPlanner {
         }
 
         protected override void OnVisibleChanged(EventArgs e) {
-            // The base handler and the refresh run only when the page becomes visible. Hiding the
-            // page skips base.OnVisibleChanged.
+            // The refresh runs only when the page becomes visible.
             this._isShown = this.Visible;
+            base.OnVisibleChanged(e);
             if (this._isShown) {
-                base.OnVisibleChanged(e);
                 this.RefreshDay();
                 this.Focus();
             }

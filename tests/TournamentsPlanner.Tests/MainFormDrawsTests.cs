@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using pt;
 using Xunit;
@@ -102,6 +103,20 @@ namespace TournamentsPlanner.Tests
                 Assert.Equal(first[0].Player1, semi.Player1);
                 Assert.Equal(first[0].Team1, view.Rows[4]["Гравець 1"]);
                 Assert.Equal("", semi.Player2);
+
+                // The dialog shows and saves a 0-6 set as it is, and a shifted digit types nothing.
+                var match = first[2];
+                SetResult(match, 0, 0, 6);
+                using (var dialog = new MatchResult(ref match, Men))
+                {
+                    var set11 = Find<TextBox>(dialog, "set11");
+                    Assert.Equal("0", set11.Text);
+                    var key = new KeyEventArgs(Keys.Shift | Keys.D1);
+                    typeof(MatchResult).GetMethod("SetsKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { set11, key });
+                    Assert.True(key.SuppressKeyPress);
+                    Find<Button>(dialog, "button1").PerformClick();
+                }
+                Assert.Equal(new[] { 0, 6 }, new[] { match.GetSets()[0].score1, match.GetSets()[0].score2 });
             }
         }
 

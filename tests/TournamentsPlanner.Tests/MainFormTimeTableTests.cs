@@ -217,6 +217,10 @@ namespace TournamentsPlanner.Tests
                 Assert.Equal(semi.Player1, semi.IsFirstInNextMatch ? final.Player1 : final.Player2);
                 Assert.Contains(semi.Team1, LabelsText(cells[1]));
                 Assert.DoesNotContain(loser, LabelsText(cells[1]));
+
+                // The winner is marked by an equal pass, not only by the same string object.
+                cells[1].IlluminatePlayer(new string(semi.Player1.ToCharArray()));
+                Assert.Contains(cells[1].Controls.OfType<Label>(), l => l.ForeColor == System.Drawing.Color.Red);
             }
         }
 
@@ -262,6 +266,20 @@ namespace TournamentsPlanner.Tests
 
                 Assert.Equal(1, pages);
                 Assert.Single(controller.GetPreviewPageInfo());
+
+                // A day longer than a page prints on two pages each time the dialog prints it.
+                t.SetDayRounds(day, 20);
+                using (var dialog = new PrintTimeTable(day))
+                {
+                    var dialogDocument = (PrintDocument)typeof(PrintTimeTable).GetField("printDocument1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    for (int run = 0; run < 2; run++)
+                    {
+                        controller = new PreviewPrintController();
+                        dialogDocument.PrintController = controller;
+                        dialogDocument.Print();
+                        Assert.Equal(2, controller.GetPreviewPageInfo().Length);
+                    }
+                }
             }
         }
     }

@@ -242,7 +242,7 @@ namespace TournamentsPlanner.Print
             catch (Exception ex)
             {
                 GenericMetod.ErrorMessage(ex.Message, "PrintDocument1PrintPage");
-                e.Cancel = false;
+                e.Cancel = true;
             }
         }
 

@@ -137,7 +137,7 @@ namespace TournamentsPlanner.Print
 		    }
 		    catch (System.Exception ex) {
                 GenericMetod.ErrorMessage(ex.Message, "PrintDocument1PrintPage");
-		        e.Cancel = false;
+		        e.Cancel = true;
 		    }
 
 		}

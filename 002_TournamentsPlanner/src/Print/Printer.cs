@@ -119,7 +119,7 @@ namespace TournamentsPlanner.Print
                         if (File.Exists(HarddiskDir + s))
                         {
                             Image im = new Bitmap(HarddiskDir + s);
-                            width += im.Width;
+                            width += (im.Width + 10);
                             imageSponsors.Add(im);
                         }
                     }
@@ -133,6 +133,7 @@ namespace TournamentsPlanner.Print
             foreach (Image i in imageSponsors) {
                 g.DrawImage(i, left + w, bottom);
                 w += i.Width + 10;
+                i.Dispose();
             }
         }
 
@@ -142,12 +143,12 @@ namespace TournamentsPlanner.Print
             // below it use the margin.
             float yPos = 0;
             float leftMargin = LeftMargin;
-            SolidBrush br = new SolidBrush(Color.Black);
-            StringFormat myFormat = new StringFormat() { FormatFlags = StringFormatFlags.NoClip, Alignment = StringAlignment.Near };
-            Font fontTournamentDates = new Font("Arial", 8, FontStyle.Bold, GraphicsUnit.Point);
-            Font fontDescr = new Font("Arial", 7, FontStyle.Bold, GraphicsUnit.Point);
-            Font fontRaund = new Font("Arial", 10, FontStyle.Bold, GraphicsUnit.Point);
-            Font fontTitle = new Font("Arial", 20, FontStyle.Bold, GraphicsUnit.Point);
+            using SolidBrush br = new SolidBrush(Color.Black);
+            using StringFormat myFormat = new StringFormat() { FormatFlags = StringFormatFlags.NoClip, Alignment = StringAlignment.Near };
+            using Font fontTournamentDates = new Font("Arial", 8, FontStyle.Bold, GraphicsUnit.Point);
+            using Font fontDescr = new Font("Arial", 7, FontStyle.Bold, GraphicsUnit.Point);
+            using Font fontRaund = new Font("Arial", 10, FontStyle.Bold, GraphicsUnit.Point);
+            using Font fontTitle = new Font("Arial", 20, FontStyle.Bold, GraphicsUnit.Point);
 
             string upperText = Singleton.Instance.Tournament.GetTournamentName();
             // The rectangle is measured for this text in this font, so the title is laid out on

@@ -226,7 +226,7 @@ namespace TournamentsPlanner.Print
                             }
                         }
                         
-                        end = c + startIndex;
+                        end = c + 1;
                     }
                 }
 
@@ -265,7 +265,7 @@ namespace TournamentsPlanner.Print
                     float currentWidth = _columnsWidth[0];
                     var rect = new RectangleF(curentX, _currentY, currentWidth, _rowHeaderHeight);
                     g.DrawString("№", _listFont, Brushes.Black, rect, stringFormat);
-                    g.DrawRectangle(new Pen(Color.Black), curentX, _currentY, currentWidth, _rowHeaderHeight);
+                    g.DrawRectangle(Pens.Black, curentX, _currentY, currentWidth, _rowHeaderHeight);
                     curentX += currentWidth;
                     // Steps back so that grid column 0 is still drawn after the number cell. The
                     // flag stops this from repeating.
@@ -283,7 +283,7 @@ namespace TournamentsPlanner.Print
                     float currentWidth = _columnsWidth[i];
                     var rect = new RectangleF(curentX, _currentY, currentWidth, _rowHeaderHeight);
                     g.DrawString(_theDataGridView.Columns[column].HeaderText, _listFont, Brushes.Black, rect, stringFormat);
-                    g.DrawRectangle(new Pen(Color.Black), curentX, _currentY, currentWidth, _rowHeaderHeight);
+                    g.DrawRectangle(Pens.Black, curentX, _currentY, currentWidth, _rowHeaderHeight);
                     curentX += currentWidth;
                 }
             }
@@ -317,7 +317,7 @@ namespace TournamentsPlanner.Print
                             float currentWidth = _columnsWidth[0];
                             var rect = new RectangleF(curentX, _currentY, currentWidth, currentHeight);
                             g.DrawString((_currentRow + 1).ToString(), _listFont, Brushes.Black, rect, stringFormat);
-                            g.DrawRectangle(new Pen(Color.Black), curentX, _currentY, currentWidth, currentHeight);
+                            g.DrawRectangle(Pens.Black, curentX, _currentY, currentWidth, currentHeight);
                             curentX += currentWidth;
                             column--;
                             numberColumnDrawn = true;
@@ -342,7 +342,7 @@ namespace TournamentsPlanner.Print
                                 string displayString = (_theDataGridView.Rows[_currentRow].Cells[column].EditedFormattedValue).ToString();
                                 g.DrawString(displayString, _listFont, Brushes.Black, rect, stringFormat);
                             }
-                            g.DrawRectangle(new Pen(Color.Black), curentX, _currentY, currentWidth, currentHeight);
+                            g.DrawRectangle(Pens.Black, curentX, _currentY, currentWidth, currentHeight);
                             curentX += currentWidth;
                         }
                     }

@@ -959,6 +959,8 @@ namespace TournamentsPlanner.Print
 			graphics.Clear(Color.White);
 			DrawNets(graphics);
 			bitmap.Save(fileName);
+			graphics.Dispose();
+			bitmap.Dispose();
 		}
 
 		/// <summary>

@@ -327,9 +327,9 @@ namespace TournamentsPlanner.TimeTable
             var ret = DialogResult.Abort;
             if (_timePlace.IsMatch)
             {
-                // Matches still holding a Q or LL placeholder cannot take a result, and the call
-                // returns Abort.
-                if (_match.Player1 == "Q" || _match.Player1 == "LL" || _match.Player2 == "Q" || _match.Player2 == "LL") 
+                // A match that failed to load or still holds a Q or LL placeholder cannot take a
+                // result, and the call returns Abort.
+                if (_match == null || _match.Player1 == "Q" || _match.Player1 == "LL" || _match.Player2 == "Q" || _match.Player2 == "LL") 
                     return ret;
                 var winner = _match.Winner;
                 var category = Singleton.Instance.Tournament.GetMatchCategoryId(Match, out bool isMainDraw);
@@ -417,7 +417,7 @@ namespace TournamentsPlanner.TimeTable
         {
             base.OnDragLeave(e);
             if (BackColor == Color.Yellow)
-                BackColor = _backColor;
+                RefreshBackColor();
         }
 
         /// <summary>
@@ -525,7 +525,7 @@ namespace TournamentsPlanner.TimeTable
             if (!IsFill)
                 return;
             foreach (Control label in Controls)
-                if (label.Tag == basePass)
+                if (Equals(label.Tag, basePass))
                     label.ForeColor = Color.Red;
             CentralLabels();
         }
@@ -534,13 +534,13 @@ namespace TournamentsPlanner.TimeTable
         {
             // The border is drawn before the base paint and the text after it, all on top of the
             // background.
-            e.Graphics.DrawRectangle(new Pen(Color.Black), 0, 0, Size.Width, Size.Height);
+            e.Graphics.DrawRectangle(Pens.Black, 0, 0, Size.Width, Size.Height);
             base.OnPaint(e);
             if (!_timePlace.IsMatch)
             {
                 if (!string.IsNullOrEmpty(_timePlace.Announcement))
                 {
-                    var announcementFont = new Font(Font.FontFamily, Font.Size + 4.0f, FontStyle.Bold);
+                    using (var announcementFont = new Font(Font.FontFamily, Font.Size + 4.0f, FontStyle.Bold))
                     TextRenderer.DrawText(e.Graphics, _timePlace.Announcement, announcementFont,
                         new Rectangle(new Point(0, 0), Size),
                         Color.Black,

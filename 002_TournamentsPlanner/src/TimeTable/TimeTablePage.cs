@@ -611,13 +611,13 @@ namespace TournamentsPlanner.TimeTable
                 }
                 if (_panelForCellsLocation.X - _panelForCells.HorizontalScroll.Value + i * _cellSize.Width >= _panelForCellsLocation.X)
                 {
-                    e.Graphics.DrawLine(new Pen(Color.Black),
+                    e.Graphics.DrawLine(Pens.Black,
                         new Point(_panelForCellsLocation.X + i * _cellSize.Width - _panelForCells.HorizontalScroll.Value, 0), new Point(_panelForCellsLocation.X + i * _cellSize.Width - _panelForCells.HorizontalScroll.Value, _panelForCellsLocation.Y));
                 }
                 i++;
             }
             // Closing line after the last court. After the loop, i equals the number of courts.
-            e.Graphics.DrawLine(new Pen(Color.Black),
+            e.Graphics.DrawLine(Pens.Black,
                 new Point(_panelForCellsLocation.X + i * _cellSize.Width - _panelForCells.HorizontalScroll.Value, 0), new Point(_panelForCellsLocation.X + i * _cellSize.Width - _panelForCells.HorizontalScroll.Value, _panelForCellsLocation.Y));
             i = 0;
             foreach (NameLocation nameLocation in _noNameLocation)
@@ -630,13 +630,13 @@ namespace TournamentsPlanner.TimeTable
                 }
                 if (_panelForCellsLocation.Y - _panelForCells.VerticalScroll.Value + i * _cellSize.Height >= _panelForCellsLocation.Y)
                 {
-                    e.Graphics.DrawLine(new Pen(Color.Black),
+                    e.Graphics.DrawLine(Pens.Black,
                         new Point(0, _panelForCellsLocation.Y + i * _cellSize.Height - _panelForCells.VerticalScroll.Value), new Point(_panelForCellsLocation.X, _panelForCellsLocation.Y + i * _cellSize.Height - _panelForCells.VerticalScroll.Value));
                 }
                 i++;
             }
             // Closing line under the last round. After the loop, i equals the number of rounds.
-            e.Graphics.DrawLine(new Pen(Color.Black),
+            e.Graphics.DrawLine(Pens.Black,
                 new Point(0, _panelForCellsLocation.Y + i * _cellSize.Height - _panelForCells.VerticalScroll.Value), new Point(_panelForCellsLocation.X, _panelForCellsLocation.Y + i * _cellSize.Height - _panelForCells.VerticalScroll.Value));
         }
         /// <summary>
