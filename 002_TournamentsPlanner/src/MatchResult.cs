@@ -94,8 +94,9 @@ namespace TournamentsPlanner
 				{
 					// A set not played (0-0) is shown as empty boxes, and Button1Click saves an empty
 					// box as zero. A played set shows its 0, so the change handler does not fill it.
-					_rezults[i].Text = sets[i].score1 == 0 && sets[i].score2 == 0 ? "" : sets[i].score1.ToString();
-					_rezults[3+i].Text = sets[i].score1 == 0 && sets[i].score2 == 0 ? "" : sets[i].score2.ToString();
+					var notPlayed = sets[i].score1 == 0 && sets[i].score2 == 0;
+					_rezults[i].Text = notPlayed ? "" : sets[i].score1.ToString();
+					_rezults[3+i].Text = notPlayed ? "" : sets[i].score2.ToString();
 					_rezults[6+i].Text = sets[i].tieBreak == 0 ? "" : sets[i].tieBreak.ToString();
 				}
 			}

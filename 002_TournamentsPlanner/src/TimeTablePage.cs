@@ -70,9 +70,9 @@ namespace TournamentsPlanner {
             this._numbers.Clear();
             this._timeTableCells.Clear();
 
+            // Disposing a control also takes it off the page.
             while (this.Controls.Count > 0)
                 this.Controls[0].Dispose();
-            this.Controls.Clear();
 
             var courts = Singleton.Instance.Tournament.GetCourts();
             var matchOnCourts = Singleton.Instance.Tournament.GetTimeTable(this._dayId);
