@@ -1274,7 +1274,7 @@ namespace pt
 
         public PlayerExt GetPlayerByPass(int catId, string playerPass, bool isMainGrid)
         {
-            return tournament.GetPlayerByPass(catId, playerPass, (isMainGrid) ? 1 : 2);
+            return tournament.GetPlayerByPass(catId, playerPass, isMainGrid ? (int)Lists.Main : (int)Lists.Qual);
         }
 
         /// <summary>
