@@ -936,10 +936,10 @@ namespace pt
         /// <summary>
         /// Начать жеребьевку утешительной сетки по категории.
         /// </summary>
-        /// <param name="catid"></param>
-        public void StartConsolationDraw(int catid)
+        /// <param name="catId"></param>
+        public void StartConsolationDraw(int catId)
         {
-            tournament.StartConsolationDraw(catid);
+            tournament.StartConsolationDraw(catId);
         }
 
         /// <summary>
@@ -1558,14 +1558,14 @@ namespace pt
                 }
 
                 // открытие турнира локально без изменения расположения.
-                string tempPath = filePath;
+                string currentFilePath = filePath;
                 try
                 {
                     Open(localFilePath);
                 }
                 finally
                 {
-                    filePath = tempPath;
+                    filePath = currentFilePath;
                 }
             }
         }
