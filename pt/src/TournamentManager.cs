@@ -156,10 +156,10 @@ namespace pt
         internal void LoadPlayers(TextReader reader)
         {
             string line;
-            int num = 0;
+            int lineNumber = 0;
             while ((line = reader.ReadLine()) != null)
             {
-                num++;
+                lineNumber++;
                 if (line.Trim() == "")
                     continue;
                 string[] f = line.Split(';');
@@ -174,7 +174,7 @@ namespace pt
                 }
                 catch (Exception)
                 {
-                    throw new FormatException("Помилка у рядку " + num + " файлу бази гравців");
+                    throw new FormatException("Помилка у рядку " + lineNumber + " файлу бази гравців");
                 }
                 int index = players.FindIndex(p => p.BasePass == player.BasePass);
                 if (index >= 0)
