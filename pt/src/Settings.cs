@@ -194,11 +194,11 @@ namespace pt {
 		/// 7.
 		/// </summary>
 		public static int GetLastDictKey<TValue>(Dictionary<int,TValue> dict) {
-			int res = 0;
-			foreach(KeyValuePair<int, TValue> i in dict) {
-				if (res == 0 || res < i.Key) res = i.Key;
+			int lastKey = 0;
+			foreach(KeyValuePair<int, TValue> pair in dict) {
+				if (lastKey == 0 || lastKey < pair.Key) lastKey = pair.Key;
 			}
-			return res;
+			return lastKey;
 		}
 	}
 }
