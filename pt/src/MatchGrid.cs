@@ -100,12 +100,12 @@ namespace pt
             get { return this.size; }
             set
             {
-                bool err = false;
+                bool sizeSet = false;
                 if (value == 0)
                 {
                     this.size = 0;
                     this.winSize = 0;
-                    err = true;
+                    sizeSet = true;
                 }
                 else
                 {
@@ -116,21 +116,21 @@ namespace pt
                         if (value <= winner_size)
                         {
                             this.size = winner_size;
-                            err = true;
+                            sizeSet = true;
                             break;
                         }
                         else
                             if (value <= consolation_size && value > 6)
                             {
                                 this.size = consolation_size;
-                                err = true;
+                                sizeSet = true;
                                 break;
                             }
                         winner_size *= 2;
                         consolation_size *= 2;
                     }
                 }
-                if (err == false)
+                if (sizeSet == false)
                     throw new System.Exception("Неможливо встановити такий розмір сітки.\nМожливо задане значення перевищую максимально дозволене.");
             }
         }

@@ -62,11 +62,11 @@ namespace pt
             get { return this.size; }
             set
             {
-                bool err = false;
+                bool sizeSet = false;
                 if (value == 0)
                 {
                     this.size = 0;
-                    err = true;
+                    sizeSet = true;
                 }
                 else
                 {
@@ -76,13 +76,13 @@ namespace pt
                         if (value <= winner_size)
                         {
                             this.size = winner_size;
-                            err = true;
+                            sizeSet = true;
                             break;
                         }
                         winner_size *= 2;
                     }
                 }
-                if (err == false)
+                if (sizeSet == false)
                     throw new System.Exception("Неможливо встановити такий розмір сітки.\nМожливо задане значення перевищую максимально дозволене.");
             }
         }
