@@ -147,7 +147,6 @@ namespace pt
             {
                 int winner_size;
                 int count = 0;
-                count = 0;
                 winner_size = value * 2;
                 while (winner_size <= this.size)
                 {
@@ -257,7 +256,7 @@ namespace pt
             int winner_matches_size;
             // The number of rounds is log2(size/winSize) rounded down. For example, 16 entrants
             // down to 1 winner gives 4 legs.
-            winner_legs = (int)Math.Floor(Math.Log((double)this.size) / Math.Log(2) - Math.Log((double)this.winSize) / Math.Log(2));
+            winner_legs = (int)Math.Floor(Math.Log(this.size) / Math.Log(2) - Math.Log(this.winSize) / Math.Log(2));
             if (-2 == this.ConsolationR && winner_legs > 0)
                 winner_legs = winner_legs * 2 - 1;
             winner_matches_size = this.winSize;
@@ -337,7 +336,6 @@ namespace pt
                 offset = Settings.Instance.heightMatchRect * (int)Math.Pow(2, 2);
             else
                 offset = 0;
-            return;
         }
         public bool IsPlayed
         {
