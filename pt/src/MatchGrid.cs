@@ -257,7 +257,7 @@ namespace pt
             // The number of rounds is log2(size/winSize) rounded down. For example, 16 entrants
             // down to 1 winner gives 4 legs.
             winner_legs = (int)Math.Floor(Math.Log(this.size) / Math.Log(2) - Math.Log(this.winSize) / Math.Log(2));
-            if (-2 == this.ConsolationR && winner_legs > 0)
+            if ((int)Consolations.Alternative == this.ConsolationR && winner_legs > 0)
                 winner_legs = winner_legs * 2 - 1;
             winner_matches_size = this.winSize;
             this.legs.Clear();
@@ -283,7 +283,7 @@ namespace pt
                 this.legs.Add(leg);
                 // With -2, a round and its consolation round keep the same match count. The count
                 // doubles only on the step after the consolation round.
-                if (ConsolationR == -2 && winner_matches_size >= 2 && consolation_flag == false)
+                if (ConsolationR == (int)Consolations.Alternative && winner_matches_size >= 2 && consolation_flag == false)
                     consolation_flag = true;
                 else
                 {
@@ -330,9 +330,9 @@ namespace pt
         protected void getConsolationOffsets(int mainLegsNum, out int count, out int offset)
         {
             count = 0;
-            if (this.ConsolationR == 3)
+            if (this.ConsolationR == (int)Consolations.C3)
                 offset = Settings.Instance.heightMatchRect * (int)Math.Pow(2, mainLegsNum);
-            else if (this.ConsolationR == 7)
+            else if (this.ConsolationR == (int)Consolations.C1To8)
                 offset = Settings.Instance.heightMatchRect * (int)Math.Pow(2, 2);
             else
                 offset = 0;

@@ -25,10 +25,10 @@ namespace pt
             string ret = "";
             // With consolation, the last leg is the placement match. -2 is always shown as the
             // match for 3rd place, and other values show their own number.
-            if (this.ConsolationR > 1 || this.ConsolationR == -2)
+            if (this.ConsolationR > 1 || this.ConsolationR == (int)Consolations.Alternative)
             {
                 if (i == 0)
-                    ret = "Матч за " + (this.ConsolationR != -2 ? Convert.ToString(this.ConsolationR) : "3") + " місце";
+                    ret = "Матч за " + (this.ConsolationR != (int)Consolations.Alternative ? Convert.ToString(this.ConsolationR) : "3") + " місце";
                 else
                     ret = "Раунд " + Convert.ToString(legs_num - i);
             }
