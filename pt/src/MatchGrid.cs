@@ -264,14 +264,14 @@ namespace pt
             List<int> previousLegMatchesNum = new List<int>();
             // Legs are built from the final outward, so index 0 is the final. The list is reversed
             // afterwards so that legs[0] is the first round played.
-            for (int nil = 0; nil < winner_legs; nil++)
+            for (int legFromFinal = 0; legFromFinal < winner_legs; legFromFinal++)
             {
-                pt.Leg leg = new pt.Leg(SelectNameForLeg(winner_legs, nil));
+                pt.Leg leg = new pt.Leg(SelectNameForLeg(winner_legs, legFromFinal));
                 leg.ConsolationR = ConsolationR;
                 List<int> curLegAltMatchesIds;
-                // The key into altMatchIds is 2^nil+1, giving 2, 3, 5, 9 from the final outward.
+                // The key into altMatchIds is 2^legFromFinal+1, giving 2, 3, 5, 9 from the final outward.
                 // Callers must key their alternative-match lists the same way.
-                int curLegNum = (int)Math.Pow(2, nil) + 1;
+                int curLegNum = (int)Math.Pow(2, legFromFinal) + 1;
                 if (altMatchIds.ContainsKey(curLegNum))
                     curLegAltMatchesIds = altMatchIds[curLegNum];
                 else
