@@ -376,17 +376,17 @@ namespace pt
         {
             if (IsHasX())
             {
-                if (IsX(1) && IsX(2))
+                if (IsX((int)MatchPlayers.Player1) && IsX((int)MatchPlayers.Player2))
                 {
                     winnerId = "X";
                     looserId = "X";
                 }
                 else
                 {
-                    if (IsX(1))
-                        SetWinner(2);
+                    if (IsX((int)MatchPlayers.Player1))
+                        SetWinner((int)MatchPlayers.Player2);
                     else
-                        SetWinner(1);
+                        SetWinner((int)MatchPlayers.Player1);
                 }
                 return true;
             }
