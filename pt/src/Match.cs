@@ -395,7 +395,7 @@ namespace pt
         }
         #endregion
 
-        #region 13
+        #region ids and links
         public int MatchId
         {
             get
