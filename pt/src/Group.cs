@@ -100,8 +100,7 @@ namespace pt {
                 throw new Exception("Це місце в групі вже зайняте");
             }
             this.players[row] = basePass;
-            foreach (KeyValuePair<int, GroupCell> pair in this.table[row]) {
-                KeyValuePair<int, GroupCell> grCellKV = pair;
+            foreach (KeyValuePair<int, GroupCell> grCellKV in this.table[row]) {
                 Match match = this.matches.Find(fm => fm.MatchId == grCellKV.Value.matchId);
                 if (match != null) {
                     if (grCellKV.Key > row) {
@@ -116,8 +115,7 @@ namespace pt {
         internal void CountPoints() {
             foreach (KeyValuePair<int, Dictionary<int, GroupCell>> pair in this.table) {
                 int point = 0;
-                foreach (KeyValuePair<int, GroupCell> pair2 in pair.Value) {
-                    KeyValuePair<int, GroupCell> cellKV = pair2;
+                foreach (KeyValuePair<int, GroupCell> cellKV in pair.Value) {
                     if (cellKV.Key > pair.Key) {
                         Match match = this.matches.Find(m => m.MatchId == cellKV.Value.matchId);
                         if (match != null) {
