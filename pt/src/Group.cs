@@ -51,10 +51,10 @@ namespace pt {
                 this.players.Clear();
                 this.name = "Група " + name;
                 for (int i = 0; i < playersNum; i++) {
-                    Dictionary<int, GroupCell> dictionary;
+                    Dictionary<int, GroupCell> rowCells;
                     this.players.Add(i, "");
                     this.arrangement.Add(i, new PointPlace(1));
-                    this.table.Add(i, dictionary = new Dictionary<int, GroupCell>());
+                    this.table.Add(i, rowCells = new Dictionary<int, GroupCell>());
                     for (int j = 0; j < playersNum; j++) {
                         GroupCell cell = new GroupCell();
                         if (j > i) {
@@ -64,7 +64,7 @@ namespace pt {
                         } else if (j < i) {
                             cell.matchId = this.table[j][i].matchId;
                         }
-                        dictionary.Add(j, cell);
+                        rowCells.Add(j, cell);
                     }
                 }
                 this.isInited = true;
