@@ -82,8 +82,7 @@ namespace pt
             {
                 // Day tables are built from courts before any default courts are added; in that
                 // case AddCourt below adds each new court to every day.
-                Dictionary<int, List<TimePlace>> dt = GenerateDayTable();
-                timeGrid.Add(k.Key, dt);
+                timeGrid.Add(k.Key, GenerateDayTable());
             }
 
             if (courts.Count == 0)
@@ -105,8 +104,7 @@ namespace pt
                 List<TimePlace> l = new List<TimePlace>();
                 for (int l1 = 0; l1 < Settings.Instance.CourtMatchByDay; l1++)
                 {
-                    TimePlace tp = new TimePlace();
-                    l.Add(tp);
+                    l.Add(new TimePlace());
                 }
                 dt.Add(kk.Key, l);
             }
@@ -257,8 +255,7 @@ namespace pt
             // New court ids continue after the largest existing key, so ids of deleted courts are
             // not reused while a larger one remains.
             int n = Settings.GetLastDictKey<Court>(courts) + 1;
-            Court c = new Court(n, name);
-            courts.Add(n, c);
+            courts.Add(n, new Court(n, name));
 
             foreach (KeyValuePair<int, Dictionary<int, List<TimePlace>>> d in timeGrid)
             {
