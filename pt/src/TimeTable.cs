@@ -78,11 +78,11 @@ namespace pt
                 days.Add(i, d);
             }
 
-            foreach (KeyValuePair<int, Day> k in days)
+            foreach (KeyValuePair<int, Day> day in days)
             {
                 // Day tables are built from courts before any default courts are added; in that
                 // case AddCourt below adds each new court to every day.
-                timeGrid.Add(k.Key, GenerateDayTable());
+                timeGrid.Add(day.Key, GenerateDayTable());
             }
 
             if (courts.Count == 0)
@@ -98,17 +98,17 @@ namespace pt
 
         private Dictionary<int, List<TimePlace>> GenerateDayTable()
         {            
-            Dictionary<int, List<TimePlace>> dt = new Dictionary<int, List<TimePlace>>();
-            foreach (KeyValuePair<int, Court> kk in courts)
+            Dictionary<int, List<TimePlace>> dayTable = new Dictionary<int, List<TimePlace>>();
+            foreach (KeyValuePair<int, Court> court in courts)
             {
-                List<TimePlace> l = new List<TimePlace>();
-                for (int l1 = 0; l1 < Settings.Instance.CourtMatchByDay; l1++)
+                List<TimePlace> places = new List<TimePlace>();
+                for (int round = 0; round < Settings.Instance.CourtMatchByDay; round++)
                 {
-                    l.Add(new TimePlace());
+                    places.Add(new TimePlace());
                 }
-                dt.Add(kk.Key, l);
+                dayTable.Add(court.Key, places);
             }
-            return dt;
+            return dayTable;
         }
 
         public Dictionary<int, Dictionary<int, List<TimePlace>>> TimeGrid 
@@ -188,7 +188,7 @@ namespace pt
         /// </summary>
         internal bool DelMatchFromTimeGrid(int matchId, out int dayId)
         {
-            bool res = false;
+            bool found = false;
             dayId = -1;
             foreach (KeyValuePair<int, Dictionary<int, List<TimePlace>>> d in timeGrid)
             {
@@ -200,17 +200,17 @@ namespace pt
                         if (c.Value[i].MatchId == matchId)
                         {
                             c.Value[i].MatchId = 0;                            
-                            res = true;
+                            found = true;
                             break;
                         }
                     }
-                    if (res == true)
+                    if (found == true)
                         break;
                 }
-                if (res == true)
+                if (found == true)
                     break;
             }
-            return res;
+            return found;
         }
 
         internal bool CheckMatchesForCourt(int courtId)
@@ -254,31 +254,31 @@ namespace pt
         {
             // New court ids continue after the largest existing key, so ids of deleted courts are
             // not reused while a larger one remains.
-            int n = Settings.GetLastDictKey<Court>(courts) + 1;
-            courts.Add(n, new Court(n, name));
+            int courtId = Settings.GetLastDictKey<Court>(courts) + 1;
+            courts.Add(courtId, new Court(courtId, name));
 
             foreach (KeyValuePair<int, Dictionary<int, List<TimePlace>>> d in timeGrid)
             {
-                List<TimePlace> lt;
+                List<TimePlace> places;
                 // When this is the only court, no other court exists to copy the day's round count
                 // from, so the default slot count is used.
                 if (courts.Count == 1) //в первом корте нет раундов                
-                    lt = GenerateMatchList();
+                    places = GenerateMatchList();
                 else
                 {
-                    lt = GenerateMatchList(GetDayRounds(d.Key));
+                    places = GenerateMatchList(GetDayRounds(d.Key));
                 }
-                d.Value.Add(n, lt);
+                d.Value.Add(courtId, places);
             }
         }
         private static List<TimePlace> GenerateMatchList(int numRounds)
         {
-            List<TimePlace> tp = new List<TimePlace>();
+            List<TimePlace> places = new List<TimePlace>();
             for (int i = 0; i < numRounds; i++)
             {
-                tp.Add(new TimePlace());
+                places.Add(new TimePlace());
             }
-            return tp;
+            return places;
         }
 
 
@@ -338,9 +338,9 @@ namespace pt
             int firstPrev = 0;
             int lastPrev = 0;
             bool noPrev = true;
-            List<int> dkeys = new List<int>(days.Keys);
-            dkeys.Sort();
-            foreach (int i in dkeys)            
+            List<int> dayKeys = new List<int>(days.Keys);
+            dayKeys.Sort();
+            foreach (int i in dayKeys)            
             {
                 if (noPrev)
                 {
@@ -427,9 +427,9 @@ namespace pt
                 firstPrev = 0;
                 lastPrev = 0;
                 noPrev = true;
-                List<int> dkeys2 = new List<int>(days.Keys);
-                dkeys2.Sort();
-                foreach (int i in dkeys2)
+                List<int> newDayKeys = new List<int>(days.Keys);
+                newDayKeys.Sort();
+                foreach (int i in newDayKeys)
                 {
                     if (noPrev)
                     {
@@ -457,25 +457,25 @@ namespace pt
         {
             foreach (KeyValuePair<int, List<TimePlace>> c in timeGrid[dayId])
             {
-                List<TimePlace> cc = c.Value;
-                for (int i = rounds; i < cc.Count; i++)
+                List<TimePlace> places = c.Value;
+                for (int i = rounds; i < places.Count; i++)
                 {
-                    if (cc[i].MatchId > 0)
+                    if (places[i].MatchId > 0)
                         throw new Exception("Операція неможлива");
                 }
             }
             foreach (KeyValuePair<int, List<TimePlace>> c in timeGrid[dayId])
             {
-                List<TimePlace> cc = c.Value;
+                List<TimePlace> places = c.Value;
 
-                for (int i = cc.Count; i > rounds; i--)
+                for (int i = places.Count; i > rounds; i--)
                 {
-                    cc.Remove(cc[cc.Count - 1]);
+                    places.Remove(places[places.Count - 1]);
                 }
 
-                for (int i = cc.Count; i < rounds; i++)
+                for (int i = places.Count; i < rounds; i++)
                 {
-                    cc.Add(new TimePlace());
+                    places.Add(new TimePlace());
                 }
             }
         }
