@@ -5,8 +5,7 @@ using System.Drawing.Printing;
 
 using pt;
 
-namespace
-    TournamentsPlanner.Print
+namespace TournamentsPlanner.Print
 {
     internal class PrinterTimeTable : Printer
     {
