@@ -22,8 +22,7 @@ namespace TournamentsPlanner.Print
         int _tmpCourt;
         int _tmpNum;
 
-        public PrinterTimeTable(PrintDocument aPrintDocument, int dayId, bool
-            isShowReferee)
+        public PrinterTimeTable(PrintDocument aPrintDocument, int dayId, bool isShowReferee)
             : base(aPrintDocument)
         {
             _isShowReferee = isShowReferee;
@@ -76,10 +75,8 @@ namespace TournamentsPlanner.Print
                 LineAlignment = StringAlignment.Center
             };
 
-            Dictionary
-                <int, Court> courts = Singleton.Instance.Tournament.GetCourts();
-            Dictionary
-                <int, List<TimePlace>> timeTable = Singleton.Instance.Tournament.GetTimeTable(DayId);
+            Dictionary<int, Court> courts = Singleton.Instance.Tournament.GetCourts();
+            Dictionary<int, List<TimePlace>> timeTable = Singleton.Instance.Tournament.GetTimeTable(DayId);
 
             float height = fontDate.Height;
             int yStart = HeaderSize + 20;
@@ -97,8 +94,7 @@ namespace TournamentsPlanner.Print
             int colNum = 0;
             int columns = 0;
 
-            Dictionary
-                <int, List<TimePlace>>.Enumerator e = timeTable.GetEnumerator();
+            Dictionary<int, List<TimePlace>>.Enumerator e = timeTable.GetEnumerator();
             int courtsPerDay = 0;
             int num = 0;
             int count = timeTable.Count;
@@ -127,8 +123,7 @@ namespace TournamentsPlanner.Print
 
                 // Each cell holds eight text lines: heading, category, two lines per side, the
                 // separator and the result. Its height is therefore eight font lines.
-                int cellHeihgt = (int)
-                    (height * 8);
+                int cellHeihgt = (int)(height * 8);
 
                 // When the day has fewer slots than a page holds, the grid is centred vertically.
                 // The space reserved below it covers the bottom table and a further 97-unit band.
