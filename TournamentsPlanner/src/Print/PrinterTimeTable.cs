@@ -49,11 +49,11 @@ namespace TournamentsPlanner.Print
             DayId = dayId;
 
             PrintTitle(g);
-            bool isStr = DrawTimeGrid(g);
+            bool hasMorePages = DrawTimeGrid(g);
             PtintBottomTimeTable(g);
             PtintSponsors(g);
 
-            return isStr;
+            return hasMorePages;
         }
 
         bool DrawTimeGrid(Graphics g)
@@ -62,7 +62,7 @@ namespace TournamentsPlanner.Print
             PageNumber = PageNumber + 1;
 
             var fontDate = new Font(new FontFamily("Arial"), 5, FontStyle.Regular);
-            var fontDate1 = new Font(new FontFamily("Arial"), 5, FontStyle.Bold);
+            var fontDateBold = new Font(new FontFamily("Arial"), 5, FontStyle.Bold);
 
             var fontLabelCourt = new Font(new FontFamily("Arial"), 12, FontStyle.Bold);
             var fontAnnouncement = new Font(new FontFamily("Arial"), 10, FontStyle.Regular);
@@ -91,32 +91,31 @@ namespace TournamentsPlanner.Print
             }
 
             int colCount = 0;
-            int colNum = 0;
             int columns = 0;
 
             Dictionary<int, List<TimePlace>>.Enumerator e = timeTable.GetEnumerator();
-            int courtsPerDay = 0;
-            int num = 0;
-            int count = timeTable.Count;
+            int slotsOnPage = 0;
+            int slotCount = 0;
+            int courtCount = timeTable.Count;
 
             if (e.MoveNext())
             {
                 // The slot count is taken from the first court only. Row paging and vertical
                 // centring assume every court has that many slots.
-                num = e.Current.Value.Count;
-                int counts = count - _tmpCourt;
-                int nums = num - _tmpNum;
-                if (nums < maxColNumOnPage && counts < maxColCountOnPage)
+                slotCount = e.Current.Value.Count;
+                int courtsLeft = courtCount - _tmpCourt;
+                int slotsLeft = slotCount - _tmpNum;
+                if (slotsLeft < maxColNumOnPage && courtsLeft < maxColCountOnPage)
                 {
                     // Scaling applies only when the remaining rows and columns both fit below the
                     // page limits. The factor enlarges cells and fonts to fill the page, limited
                     // by the tighter axis. For example, portrait with 7 rows left and 4 courts
                     // gives min(14/7, 8/4) = 2, so cells become 186 wide and fonts become 10 pt.
-                    float factor = Math.Min(maxColNumOnPage / (float)nums,
-                        maxColCountOnPage / (float)counts);
+                    float factor = Math.Min(maxColNumOnPage / (float)slotsLeft,
+                        maxColCountOnPage / (float)courtsLeft);
                     cellWidth = (int)(93 * factor);
                     fontDate = new Font(new FontFamily("Arial"), 5 * factor, FontStyle.Regular);
-                    fontDate1 = new Font(new FontFamily("Arial"), 5 * factor, FontStyle.Bold);
+                    fontDateBold = new Font(new FontFamily("Arial"), 5 * factor, FontStyle.Bold);
                     fontAnnouncement = new Font(new FontFamily("Arial"), 10 * factor, FontStyle.Bold);
                     height = fontDate.Height;
                 }
@@ -127,8 +126,8 @@ namespace TournamentsPlanner.Print
 
                 // When the day has fewer slots than a page holds, the grid is centred vertically.
                 // The space reserved below it covers the bottom table and a further 97-unit band.
-                if (num < maxColNumOnPage)
-                    yStart = HeaderSize + ((PageHeight - nums * cellHeihgt - 97 - _bottomTableHeight -
+                if (slotCount < maxColNumOnPage)
+                    yStart = HeaderSize + ((PageHeight - slotsLeft * cellHeihgt - 97 - _bottomTableHeight -
                         HeaderSize - 20) / 2);
                 else if (IsLandscape)
                     yStart = HeaderSize + 20;
@@ -137,8 +136,8 @@ namespace TournamentsPlanner.Print
                 // With fewer courts left than a page holds, the grid is centred on the remaining
                 // court count. Otherwise it is centred on a full page of columns. The extra 25 is
                 // the slot-number column.
-                if (counts < maxColCountOnPage)
-                    xStart = LeftMargin + ((PageWidth - (counts * cellWidth) - 25 - LeftMargin - RightMargin) / 2);
+                if (courtsLeft < maxColCountOnPage)
+                    xStart = LeftMargin + ((PageWidth - (courtsLeft * cellWidth) - 25 - LeftMargin - RightMargin) / 2);
                 else
                     xStart = LeftMargin +
                         ((PageWidth - (maxColCountOnPage * cellWidth) - 25 - LeftMargin - RightMargin) / 2);
@@ -160,7 +159,7 @@ namespace TournamentsPlanner.Print
                     if (colCount > (maxColCountOnPage - 1) * _pageNumberCourt + _pageNumberCourt - 1)
                         break;
 
-                    courtsPerDay = 0;
+                    slotsOnPage = 0;
 
                     Rectangle rect = new Rectangle(xStart + (columns * cellWidth) + 25, yStart - 20,
                         cellWidth, 20);
@@ -188,11 +187,11 @@ namespace TournamentsPlanner.Print
                         // page. Later columns reuse those row labels.
                         if (colCount == 0 || colCount == _tmpCourt)
                         {
-                            rect = new Rectangle(xStart + (columns * cellWidth), yStart + (courtsPerDay * cellHeihgt),
+                            rect = new Rectangle(xStart + (columns * cellWidth), yStart + (slotsOnPage * cellHeihgt),
                                 25, cellHeihgt);
                             g.DrawRectangle(penDark, rect);
                             label = (numPerCourt + 1).ToString();
-                            rectF = new RectangleF(xStart + (columns * cellWidth), yStart + (courtsPerDay * cellHeihgt),
+                            rectF = new RectangleF(xStart + (columns * cellWidth), yStart + (slotsOnPage * cellHeihgt),
                                 25, cellHeihgt);
                             g.DrawString(label, fontLabelCourt, fontSolidBrush, rectF, format);
                         }
@@ -224,8 +223,8 @@ namespace TournamentsPlanner.Print
                                         // Splitting on the word removes it from both parts, so it
                                         // is prefixed again to the second line. There must be text
                                         // on both sides of the word for the second part to exist.
-                                        string[] names = new[] { "або" };
-                                        string[] subStrings = match.Team1.Split(names, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] separators = new[] { "або" };
+                                        string[] subStrings = match.Team1.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                                         team1Player1 = subStrings[0].Trim();
                                         team1Player2 = "або " + subStrings[1].Trim();
                                     }
@@ -254,8 +253,8 @@ namespace TournamentsPlanner.Print
                                 {
                                     if (match.Team2.Contains(" або "))
                                     {
-                                        string[] names = new[] { "або" };
-                                        string[] subStrings = match.Team2.Split(names, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] separators = new[] { "або" };
+                                        string[] subStrings = match.Team2.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                                         team2Player1 = subStrings[0].Trim();
                                         team2Player2 = "або " + subStrings[1].Trim();
                                     }
@@ -280,8 +279,8 @@ namespace TournamentsPlanner.Print
                             {
                                 if (match.Team1.Contains(" або "))
                                 {
-                                    string[] names = new[] { "або" };
-                                    string[] subStrings = match.Team1.Split(names, StringSplitOptions.RemoveEmptyEntries);
+                                    string[] separators = new[] { "або" };
+                                    string[] subStrings = match.Team1.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                                     team1Player1 = subStrings[0].Trim();
                                     team1Player2 = "або " + subStrings[1].Trim();
                                 }
@@ -295,8 +294,8 @@ namespace TournamentsPlanner.Print
 
                                 if (match.Team2.Contains(" або "))
                                 {
-                                    string[] names = new[] { "або" };
-                                    string[] subStrings = match.Team2.Split(names, StringSplitOptions.RemoveEmptyEntries);
+                                    string[] separators = new[] { "або" };
+                                    string[] subStrings = match.Team2.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                                     team2Player1 = subStrings[0].Trim();
                                     team2Player2 = "або " + subStrings[1].Trim();
                                 }
@@ -321,43 +320,43 @@ namespace TournamentsPlanner.Print
 
                             // The referee is appended to the result line only when the schedule
                             // was requested with referees.
-                            string r = match.ResultString() + " " + match.matchStatus + " "
+                            string resultLine = match.ResultString() + " " + match.matchStatus + " "
                                 + (_isShowReferee
                                     ? Singleton.Instance.Tournament.GetReferee(match.RefereeId)._toString()
                                     : "");
 
                             rectF = new RectangleF(xStart + (columns * cellWidth) + 25,
-                                yStart + (courtsPerDay * cellHeihgt) + 0 * height, cellWidth, height);
+                                yStart + (slotsOnPage * cellHeihgt) + 0 * height, cellWidth, height);
                             g.DrawString(heading, fontDate, fontSolidBrush, rectF, format);
                             rectF.Y = rectF.Y + height;
                             g.DrawString(category, fontDate, fontSolidBrush, rectF, format);
                             rectF.Y = rectF.Y + height;
-                            g.DrawString(team1Player1, bold1 ? fontDate1 : fontDate, fontSolidBrush, rectF, format);
+                            g.DrawString(team1Player1, bold1 ? fontDateBold : fontDate, fontSolidBrush, rectF, format);
                             rectF.Y = rectF.Y + height;
-                            g.DrawString(team1Player2, bold1 ? fontDate1 : fontDate, fontSolidBrush, rectF, format);
+                            g.DrawString(team1Player2, bold1 ? fontDateBold : fontDate, fontSolidBrush, rectF, format);
                             rectF.Y = rectF.Y + height;
                             g.DrawString(Properties.Resources.TimeTableCell_vs, fontDate, fontSolidBrush, rectF, format);
                             rectF.Y = rectF.Y + height;
-                            g.DrawString(team2Player1, bold2 ? fontDate1 : fontDate, fontSolidBrush, rectF, format);
+                            g.DrawString(team2Player1, bold2 ? fontDateBold : fontDate, fontSolidBrush, rectF, format);
                             rectF.Y = rectF.Y + height;
-                            g.DrawString(team2Player2, bold2 ? fontDate1 : fontDate, fontSolidBrush, rectF, format);
+                            g.DrawString(team2Player2, bold2 ? fontDateBold : fontDate, fontSolidBrush, rectF, format);
                             rectF.Y = rectF.Y + height;
-                            g.DrawString(r, fontDate, fontSolidBrush, rectF, format);
+                            g.DrawString(resultLine, fontDate, fontSolidBrush, rectF, format);
                         }
                         else
                         {
                             rectF = new RectangleF(xStart + (columns * cellWidth) + 25,
-                                yStart + courtsPerDay * cellHeihgt, cellWidth, cellHeihgt);
+                                yStart + slotsOnPage * cellHeihgt, cellWidth, cellHeihgt);
                             // A non-match slot shows its announcement centred over the whole cell
                             // at the larger announcement font.
                             g.DrawString(t.Announcement, fontAnnouncement, fontSolidBrush, rectF, format);
                         }
 
-                        rect = new Rectangle(xStart + (columns * cellWidth) + 25, yStart + (courtsPerDay * cellHeihgt),
+                        rect = new Rectangle(xStart + (columns * cellWidth) + 25, yStart + (slotsOnPage * cellHeihgt),
                             cellWidth, cellHeihgt);
                         g.DrawRectangle(penDark, rect);
 
-                        courtsPerDay++;
+                        slotsOnPage++;
                         numPerCourt++;
                     }
 
@@ -368,16 +367,16 @@ namespace TournamentsPlanner.Print
 
             // Slots are paged before courts. While the current court block still has undrawn
             // slots, only the slot offset advances, and the caller must print another page.
-            if (courtsPerDay + _tmpNum < num)
+            if (slotsOnPage + _tmpNum < slotCount)
             {
-                _tmpNum = courtsPerDay + _tmpNum;
+                _tmpNum = slotsOnPage + _tmpNum;
                 _pageNumberNum++;
                 return true;
             }
 
             // Once every slot of this court block is printed, the next block of courts starts.
             // Slot paging resets, so its first page starts again from slot 0.
-            if (_tmpCourt + columns < count)
+            if (_tmpCourt + columns < courtCount)
             {
                 _tmpNum = 0;
                 _tmpCourt = _tmpCourt + columns;
