@@ -350,7 +350,7 @@ namespace TournamentsPlanner.Print
                     _currentY += _rowsHeight[_currentRow];
                     // Checked after drawing, so the row that crosses the limit still prints on
                     // this page. The cursor then moves past it.
-                    if ((int)_currentY > PageHeight - 97 - HeaderSize)
+                    if ((int)_currentY > PageHeight - SponsorImageHeight - HeaderSize)
                     {
                         _currentRow++;
                         return true;

@@ -295,7 +295,7 @@ namespace TournamentsPlanner.Print
 			int playerNumber = (PageNumber == 2) ? 64 : 0;
 			// Vertical offset that moves the lower half of a large bracket up to the top of page
 			// 2.
-			int pageShift = PageHeight - (HeaderSize + BottomMargin + _bottomTableHeight + 97);
+			int pageShift = PageHeight - (HeaderSize + BottomMargin + _bottomTableHeight + SponsorImageHeight);
 			float scale = 1f;
 			PointF point = new PointF(marginLeft, (float) (HeaderSize - 10));
 			Font font = new Font("Arial", 8f, FontStyle.Regular);
@@ -970,7 +970,7 @@ namespace TournamentsPlanner.Print
 		/// </summary>
 		private void DrawBottom(Graphics g)
 		{
-			var top = PageHeight - (BottomMargin + _bottomTableHeight + 97);
+			var top = PageHeight - (BottomMargin + _bottomTableHeight + SponsorImageHeight);
 			var left = LeftMargin - 5;
 			var tableHeight = _bottomTableHeight;
 			int tableWidth = 0x300;

@@ -125,9 +125,9 @@ namespace TournamentsPlanner.Print
                 int cellHeihgt = (int)(height * 8);
 
                 // When the day has fewer slots than a page holds, the grid is centred vertically.
-                // The space reserved below it covers the bottom table and a further 97-unit band.
+                // The space reserved below it covers the bottom table and the sponsor strip.
                 if (slotCount < maxColNumOnPage)
-                    yStart = HeaderSize + ((PageHeight - slotsLeft * cellHeihgt - 97 - _bottomTableHeight -
+                    yStart = HeaderSize + ((PageHeight - slotsLeft * cellHeihgt - SponsorImageHeight - _bottomTableHeight -
                         HeaderSize - 20) / 2);
                 else if (IsLandscape)
                     yStart = HeaderSize + 20;
@@ -405,7 +405,7 @@ namespace TournamentsPlanner.Print
             int y = 1000 - 10;
             if (IsLandscape)
             {
-                y = PageHeight - _bottomTableHeight - 97 - BottomMargin;
+                y = PageHeight - _bottomTableHeight - SponsorImageHeight - BottomMargin;
                 x = (PageWidth - 25 - (minColumnWidth * 4)) / 2;
             }
 
