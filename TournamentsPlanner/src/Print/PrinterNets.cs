@@ -315,7 +315,7 @@ namespace TournamentsPlanner.Print
 			}
 			if (!isDoubleCat)
 			{
-				if (countMatchsInFirstLeg == 0x10)
+				if (countMatchsInFirstLeg == 16)
 				{
 					scale = 1.6f;
 					legWidth = 95f;
@@ -325,7 +325,7 @@ namespace TournamentsPlanner.Print
 					cityWidth = 100f;
 					fontSize = 10.5f;
 				}
-				else if (countMatchsInFirstLeg < 0x10)
+				else if (countMatchsInFirstLeg < 16)
 				{
 					if (ConsolationRound == -2)
 					{
@@ -348,14 +348,14 @@ namespace TournamentsPlanner.Print
 						fontSize = 12f;
 					}
 				}
-				else if (countMatchsInFirstLeg >= 0x20)
+				else if (countMatchsInFirstLeg >= 32)
 				{
 					// Match coordinates are divided by scale. 3 compresses a 64-match first leg
 					// vertically.
 					scale = 3f;
 				}
 			}
-			else if (countMatchsInFirstLeg == 0x20)
+			else if (countMatchsInFirstLeg == 32)
 			{
 				scale = 1.6f;
 			}
@@ -402,14 +402,14 @@ namespace TournamentsPlanner.Print
 					}
 					else
 					{
-						if (Singleton.Instance.Tournament.GetTournamentMainDrawSize(AgeCategory) < 0x40)
+						if (Singleton.Instance.Tournament.GetTournamentMainDrawSize(AgeCategory) < 64)
 						{
 							topY = ((float)Math.Floor(match.topPoint.Y / scale)) + HeaderSize;
 							bottomY = ((float)Math.Floor(match.bottomPoint.Y / scale)) + HeaderSize;
 							topX = match.topPoint.X + firstLegWidth;
 							bottomX = match.bottomPoint.X + firstLegWidth;
 						}
-						if (Singleton.Instance.Tournament.GetTournamentMainDrawSize(AgeCategory) == 0x40)
+						if (Singleton.Instance.Tournament.GetTournamentMainDrawSize(AgeCategory) == 64)
 						{
 							// A 64 draw uses two thirds of the header offset and moves right by
 							// two leg widths.
@@ -512,8 +512,8 @@ namespace TournamentsPlanner.Print
 			foreach (var leg in legs)
 			{
 				legNumber++;
-				if ((((legNumber > 5) && (countMatchsInFirstLeg > 0x20)) ||
-				     (isDoubleCat && (((legNumber > 5) && (countMatchsInFirstLeg == 0x20)) || ((legNumber > 3) && (countMatchsInFirstLeg == 0x10))))) && !_isBitmap)
+				if ((((legNumber > 5) && (countMatchsInFirstLeg > 32)) ||
+				     (isDoubleCat && (((legNumber > 5) && (countMatchsInFirstLeg == 32)) || ((legNumber > 3) && (countMatchsInFirstLeg == 16))))) && !_isBitmap)
 				{
 					if (PageNumber == 3)
 					{
@@ -612,7 +612,7 @@ namespace TournamentsPlanner.Print
 					{
 						if (countMatchsInFirstLeg > 8)
 						{
-							if (((countMatchsInFirstLeg == 0x20) && (legIndex > 4)) || ((countMatchsInFirstLeg == 0x10) && (legIndex > 2)))
+							if (((countMatchsInFirstLeg == 32) && (legIndex > 4)) || ((countMatchsInFirstLeg == 16) && (legIndex > 2)))
 							{
 								if (PageNumber < 3)
 								{
@@ -633,7 +633,7 @@ namespace TournamentsPlanner.Print
 						switch (PageNumber)
 						{
 							case 2:
-								if (countMatchsInFirstLeg == 0x20)
+								if (countMatchsInFirstLeg == 32)
 								{
 									topY -= pageShift - 70;
 									bottomY -= pageShift - 70;
@@ -663,7 +663,7 @@ namespace TournamentsPlanner.Print
 					}
 					else
 					{
-						if ((countMatchsInFirstLeg > 0x20) && ((legIndex > 4) && (PageNumber < 3)))
+						if ((countMatchsInFirstLeg > 32) && ((legIndex > 4) && (PageNumber < 3)))
 						{
 							break;
 						}
@@ -676,8 +676,8 @@ namespace TournamentsPlanner.Print
 						switch (PageNumber)
 						{
 							case 2:
-								topY -= pageShift - 0x10;
-								bottomY -= pageShift - 0x10;
+								topY -= pageShift - 16;
+								bottomY -= pageShift - 16;
 								break;
 							case 3:
 								if ((legsCount - legIndex) > 3)
@@ -887,9 +887,9 @@ namespace TournamentsPlanner.Print
 						}
 					}
 				}
-				else if ((legIndex == (legsCount - 1)) || (((countMatchsInFirstLeg > 0x20) && (legIndex == 4)) && (PageNumber < 3)))
+				else if ((legIndex == (legsCount - 1)) || (((countMatchsInFirstLeg > 32) && (legIndex == 4)) && (PageNumber < 3)))
 				{
-					if ((PageNumber < 3) && ((countMatchsInFirstLeg <= 0x20) && (countMatchsInFirstLeg >= 8)))
+					if ((PageNumber < 3) && ((countMatchsInFirstLeg <= 32) && (countMatchsInFirstLeg >= 8)))
 					{
 						resultX = topX;
 						graph.DrawLine(pen, new PointF(resultX, middleY), new PointF(resultX + legWidth, middleY));
@@ -944,14 +944,14 @@ namespace TournamentsPlanner.Print
 			}
 			// A split bracket needs another page until page 3: more than 32 first-leg matches, or
 			// more than 8 for doubles.
-			return (((countMatchsInFirstLeg > 0x20) || (((countMatchsInFirstLeg > 8) & isDoubleCat))) && (PageNumber < 3));
+			return (((countMatchsInFirstLeg > 32) || (((countMatchsInFirstLeg > 8) & isDoubleCat))) && (PageNumber < 3));
 		}
 
 		public void SaveNets(string fileName)
 		{
 			// A 1000 x 2000 white image. Only the bracket is drawn: no title, footer or sponsors,
 			// and one page only.
-			var bitmap = new Bitmap(0x3e8, 0x7d0, PixelFormat.Format32bppRgb);
+			var bitmap = new Bitmap(1000, 2000, PixelFormat.Format32bppRgb);
 			var graphics = Graphics.FromImage(bitmap);
 			graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBilinear;
 			graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
@@ -973,7 +973,7 @@ namespace TournamentsPlanner.Print
 			var top = PageHeight - (BottomMargin + _bottomTableHeight + SponsorImageHeight);
 			var left = LeftMargin - 5;
 			var tableHeight = _bottomTableHeight;
-			int tableWidth = 0x300;
+			int tableWidth = 768;
 			// (768 - 150 - 90) / 4 = 132, so tableWidth becomes 240 + 528 = 768.
 			int columnWidth = ((tableWidth - 150) - 90)/4;
 			tableWidth = 240 + (columnWidth*4);
@@ -1086,7 +1086,7 @@ namespace TournamentsPlanner.Print
 			float seedX = left + 90f;
 			// At most 16 seeds. Numbers 1-8 fill rows 1..8 of the first column and 9-16 fill rows
 			// 1..8 of the next ((i-7) maps 8 to row 1).
-			for (int i = 0; (i < seedPlayers.Count) && (i < 0x10); i++)
+			for (int i = 0; (i < seedPlayers.Count) && (i < 16); i++)
 			{
 				var text = (i + 1) + " " + seedPlayers[i].ToPrint();
 				RectangleF seedRect;
@@ -1114,7 +1114,7 @@ namespace TournamentsPlanner.Print
 			{
 				var luckyLosers = Singleton.Instance.Tournament.GetLLPlayers(AgeCategory);
 				float luckyX = left + 90f + (columnWidth*2);
-				for (int j = 0; (j < luckyLosers.Count) && (j < 0x10); j++)
+				for (int j = 0; (j < luckyLosers.Count) && (j < 16); j++)
 				{
 					var text = (j + 1) + " " + luckyLosers[j].ToPrint();
 					RectangleF luckyRect;
