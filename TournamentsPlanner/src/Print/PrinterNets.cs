@@ -979,11 +979,11 @@ namespace TournamentsPlanner.Print
 			tableWidth = 240 + (columnWidth*4);
 			var fillBrush = new SolidBrush(Color.LightGray);
 			var pen = new Pen(Color.Black);
-			var rect = new Rectangle((int) left, (int) top, tableWidth, (int) tableHeight);
+			var rect = new Rectangle(left, top, tableWidth, tableHeight);
 			g.DrawRectangle(pen, rect);
 			var fillRect = new RectangleF(left, top, tableWidth, tableHeight/9f);
 			g.FillRectangle(fillBrush, fillRect);
-			rect = new Rectangle((int) left, (int) top, tableWidth, ((int) tableHeight)/9);
+			rect = new Rectangle(left, top, tableWidth, tableHeight/9);
 			g.DrawRectangle(pen, rect);
 			string s;
 			var font = new Font("Arial", 7f, FontStyle.Bold, GraphicsUnit.Point);
@@ -1031,7 +1031,7 @@ namespace TournamentsPlanner.Print
 			float sideX = left + 90f + (columnWidth*4);
 			fillRect = new RectangleF(sideX, top + (tableHeight/9f), 150f, tableHeight/9f);
 			g.FillRectangle(fillBrush, fillRect);
-			rect = new Rectangle((int) sideX, ((int) top) + (((int) tableHeight)/9), 150, (2*((int) tableHeight))/9);
+			rect = new Rectangle((int) sideX, top + (tableHeight/9), 150, (2*tableHeight)/9);
 			g.DrawRectangle(pen, rect);
 			fillRect = new RectangleF(sideX, top + ((3f*tableHeight)/9f), 150f, tableHeight/9f);
 			g.FillRectangle(fillBrush, fillRect);
@@ -1064,7 +1064,7 @@ namespace TournamentsPlanner.Print
 			size = g.MeasureString(referee, regularFont);
 			textRect = new RectangleF(refereeX, refereeY, refereeWidth, size.Height);
 			g.DrawString(referee, regularFont, textBrush, textRect, format);
-			rect = new Rectangle((int) sideX, ((int) top) + ((3*((int) tableHeight))/9), 150, (3*((int) tableHeight))/9);
+			rect = new Rectangle((int) sideX, top + ((3*tableHeight)/9), 150, (3*tableHeight)/9);
 			g.DrawRectangle(pen, rect);
 			fillRect = new RectangleF(sideX, top + ((6f*tableHeight)/9f), 150f, tableHeight/9f);
 			g.FillRectangle(fillBrush, fillRect);
@@ -1138,9 +1138,9 @@ namespace TournamentsPlanner.Print
 					g.DrawString(text, regularFont, textBrush, textRect, format);
 				}
 			}
-			rect = new Rectangle(((int) left) + 90, (int) top, columnWidth*2, (int) tableHeight);
+			rect = new Rectangle(left + 90, top, columnWidth*2, tableHeight);
 			g.DrawRectangle(pen, rect);
-			rect = new Rectangle(((int) left) + 90 + (columnWidth*2), (int) top, columnWidth*2, (int) tableHeight);
+			rect = new Rectangle(left + 90 + (columnWidth*2), top, columnWidth*2, tableHeight);
 			g.DrawRectangle(pen, rect);
 		}
 	}
