@@ -97,7 +97,7 @@ namespace TournamentsPlanner.Print
 				{
 					// List selects the footer data: 1 reads main-draw delegates and seeds, 2 reads
 					// qualifying ones.
-					List = 1;
+					List = (int)Lists.Main;
 					if (ConsolationRound == -1)
 					{
 						list = Singleton.Instance.Tournament.GetMainLegs(AgeCategory);
@@ -119,7 +119,7 @@ namespace TournamentsPlanner.Print
 
 				if (Draws == 1)
 				{
-					List = 2;
+					List = (int)Lists.Qual;
 					list = Singleton.Instance.Tournament.GetQualLegs(AgeCategory);
 					matches = Singleton.Instance.Tournament.GetQualMatches(AgeCategory);
 					firstCount = Singleton.Instance.Tournament.GetTournamentQualDrawSize(AgeCategory)/2;
@@ -127,7 +127,7 @@ namespace TournamentsPlanner.Print
 				}
 				if (Draws == 3)
 				{
-					List = 1;
+					List = (int)Lists.Main;
 					list = Singleton.Instance.Tournament.GetMainLegs(AgeCategory);
 					matches = Singleton.Instance.Tournament.GetMainMatches(AgeCategory);
 					// Removes every match of the first leg whose NextMatchId is -1, then drops
@@ -153,7 +153,7 @@ namespace TournamentsPlanner.Print
 				return false;
 			}
 			{
-				List = 1;
+				List = (int)Lists.Main;
 				int groupsNum = Singleton.Instance.Tournament.GetGroupsNum(AgeCategory);
 				int groupsDrawn = 0;
 				int y = HeaderSize;
@@ -714,7 +714,7 @@ namespace TournamentsPlanner.Print
 						name1 = player1.ToString(isMainGrid, out bold1);
 						city1 = player1.City;
 						// Statuses 1 and 2 are not printed. WCQ is printed as WC.
-						if ((player1.Status != 1) && (player1.Status != 2))
+						if ((player1.Status != (int)Statuses.Direct) && (player1.Status != (int)Statuses.Qualed))
 						{
 							status1 = PlayerStatus.ToString(player1.Status);
 							if (status1 == "WCQ")
@@ -734,7 +734,7 @@ namespace TournamentsPlanner.Print
 					{
 						name2 = player2.ToString(isMainGrid, out bold2);
 						city2 = player2.City;
-						if ((player2.Status != 1) && (player2.Status != 2))
+						if ((player2.Status != (int)Statuses.Direct) && (player2.Status != (int)Statuses.Qualed))
 						{
 							status2 = PlayerStatus.ToString(player2.Status);
 							if (status2 == "WCQ")
@@ -1044,11 +1044,11 @@ namespace TournamentsPlanner.Print
 			g.DrawString(s, font, textBrush, textRect, format);
 			string sign = "";
 			string referee = "";
-			if (List == 1)
+			if (List == (int)Lists.Main)
 			{
 				Singleton.Instance.Tournament.GetDelegatePlayers(AgeCategory, out sign, out referee);
 			}
-			else if (List == 2)
+			else if (List == (int)Lists.Qual)
 			{
 				Singleton.Instance.Tournament.GetDelegateQualPlayers(AgeCategory, out sign, out referee);
 			}
@@ -1110,7 +1110,7 @@ namespace TournamentsPlanner.Print
 				g.DrawString(text, regularFont, textBrush, textRect, format);
 			}
 			// Lucky losers are listed only for main-draw pages.
-			if (List == 1)
+			if (List == (int)Lists.Main)
 			{
 				var luckyLosers = Singleton.Instance.Tournament.GetLLPlayers(AgeCategory);
 				float luckyX = left + 90f + (columnWidth*2);
