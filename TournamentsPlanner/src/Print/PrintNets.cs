@@ -147,7 +147,7 @@ namespace TournamentsPlanner.Print
                         foreach (int t in utishRounds)
                         {
                             // Round -2 gets its own label; other rounds show their number.
-                            сonsolationRounds.Items.Add(new ComboItem(t==-2?Resources.String_Draw_Plus2:$"{t}", t));
+                            сonsolationRounds.Items.Add(new ComboItem(t==(int)Consolations.Alternative?Resources.String_Draw_Plus2:$"{t}", t));
                         }
 
                         сonsolationRounds.SelectedIndex = 0;
@@ -271,7 +271,7 @@ namespace TournamentsPlanner.Print
             {
                 cr = ((ComboItem) сonsolationRounds.SelectedItem).ToInt();
                 // Round -2 prints in landscape.
-                printDocument1.DefaultPageSettings.Landscape = cr==-2;
+                printDocument1.DefaultPageSettings.Landscape = cr==(int)Consolations.Alternative;
 
             }
             _myPrinter = new PrinterNets(printDocument1, _ageCategory, _draw, (int) numericUpDown1.Value,

@@ -193,7 +193,7 @@ namespace TournamentsPlanner.Print
                         // -2 and -1 have fixed labels. Any other value is taken as a consolation
                         // round number and put into the resource format.
                         switch (ConsolationRound) {
-                            case -2:
+                            case (int)pt.Consolations.Alternative:
                                 upperText = Resources.String_Draw_Plus2;
                                 break;
                             case -1:

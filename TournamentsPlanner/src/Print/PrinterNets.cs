@@ -71,7 +71,7 @@ namespace TournamentsPlanner.Print
 			bool result = DrawNets(g);
 			// The -2 consolation layout has no footer table with seeds, lucky losers and
 			// signatures.
-			if (ConsolationRound != -2)
+			if (ConsolationRound != (int)Consolations.Alternative)
 			{
 				DrawBottom(g);
 			}
@@ -110,7 +110,7 @@ namespace TournamentsPlanner.Print
 						matches = Singleton.Instance.Tournament.GetConsolationMatches(AgeCategory, ConsolationRound);
 						// -2 starts from a quarter of the main draw size. Other consolation rounds
 						// pass -1, which falls into the smallest-layout branch in DrawOlimpicNet.
-						firstCount = ConsolationRound == -2
+						firstCount = ConsolationRound == (int)Consolations.Alternative
 							? Singleton.Instance.Tournament.GetTournamentMainDrawSize(AgeCategory)/4
 							: -1;
 					}
@@ -327,7 +327,7 @@ namespace TournamentsPlanner.Print
 				}
 				else if (countMatchsInFirstLeg < 16)
 				{
-					if (ConsolationRound == -2)
+					if (ConsolationRound == (int)Consolations.Alternative)
 					{
 						scale = 1.2f;
 						legWidth = 100f;
@@ -385,7 +385,7 @@ namespace TournamentsPlanner.Print
 			// its leg is then removed from legs, so the main loop below does not draw it again.
 			if ((Singleton.Instance.Tournament.GetTournamentMaxConsolationRound(AgeCategory) > 1) && (Draws == 0))
 			{
-				if ((ConsolationRound == -1) || ((ConsolationRound == 5) && (legs.Count == 3)))
+				if ((ConsolationRound == -1) || ((ConsolationRound == (int)Consolations.C5To8) && (legs.Count == 3)))
 				{
 					var width = legWidth;
 					var match = legs[legs.Count - 1].GetAllMatches()[0];
@@ -668,7 +668,7 @@ namespace TournamentsPlanner.Print
 							break;
 						}
 						// The -2 consolation layout keeps all matches on page 1.
-						if ((((matchIndexInLeg*Math.Pow(2.0, legIndex)) >= 32.0) && ((PageNumber == 1) && (ConsolationRound != -2))) ||
+						if ((((matchIndexInLeg*Math.Pow(2.0, legIndex)) >= 32.0) && ((PageNumber == 1) && (ConsolationRound != (int)Consolations.Alternative))) ||
 						    (((matchIndexInLeg*Math.Pow(2.0, legIndex)) < 32.0) && (PageNumber == 2)))
 						{
 							continue;
@@ -817,7 +817,7 @@ namespace TournamentsPlanner.Print
 				}
 				// In the -2 layout, later legs show both players' last names, not just the
 				// winner's.
-				if ((ConsolationRound == -2) && (legIndex != 0))
+				if ((ConsolationRound == (int)Consolations.Alternative) && (legIndex != 0))
 				{
 					float nameX = topX;
 					float topNameY = topY - height;
@@ -900,7 +900,7 @@ namespace TournamentsPlanner.Print
 					}
 				}
 				// In the -2 layout, only the last leg shows the winner's name.
-				if ((ConsolationRound != -2) || ((ConsolationRound == -2) && (legIndex == (legsCount - 1))))
+				if ((ConsolationRound != (int)Consolations.Alternative) || ((ConsolationRound == (int)Consolations.Alternative) && (legIndex == (legsCount - 1))))
 				{
 					var winner = Singleton.Instance.Tournament.GetPlayerByPass(AgeCategory, match.Winner, isMainGrid);
 					if (winner != null)
@@ -931,7 +931,7 @@ namespace TournamentsPlanner.Print
 				}
 				// On page 3 only the last two legs draw bracket lines, unless it is a bitmap or
 				// the -2 layout.
-				if ((PageNumber != 3) || ((legsCount - legIndex) <= 2) || _isBitmap || (ConsolationRound == -2))
+				if ((PageNumber != 3) || ((legsCount - legIndex) <= 2) || _isBitmap || (ConsolationRound == (int)Consolations.Alternative))
 				{
 					var topStart = new PointF(topX, topY);
 					var topEnd = new PointF(topStart.X + cellWidth, topY);
