@@ -263,19 +263,19 @@ namespace TournamentsPlanner.Print
 
         private void Printing()
         {
-            int cr = -1;
+            int consolationRound = -1;
             // Reset to portrait each time so an earlier -2 choice does not leave landscape on.
             printDocument1.DefaultPageSettings.Landscape = false;
             // -1 means no consolation round. The empty-text check covers an empty round list.
             if (isConsolationRounds.Checked && сonsolationRounds.Text!=string.Empty)
             {
-                cr = ((ComboItem) сonsolationRounds.SelectedItem).ToInt();
+                consolationRound = ((ComboItem) сonsolationRounds.SelectedItem).ToInt();
                 // Round -2 prints in landscape.
-                printDocument1.DefaultPageSettings.Landscape = cr==(int)Consolations.Alternative;
+                printDocument1.DefaultPageSettings.Landscape = consolationRound==(int)Consolations.Alternative;
 
             }
             _myPrinter = new PrinterNets(printDocument1, _ageCategory, _draw, (int) numericUpDown1.Value,
-                checkBoxShowReferee.Checked, cr);
+                checkBoxShowReferee.Checked, consolationRound);
         }
 
         private void SaveImageClick(object sender, EventArgs e)

@@ -442,14 +442,14 @@ namespace TournamentsPlanner.Print
 						bool bold;
 						// Called only for the bold flag. The returned text is discarded.
 						playerExt.ToString(isMainGrid, out bold);
-						string getLastName = playerExt.GetLastName;
+						string lastName = playerExt.GetLastName;
 						if (isDoubleCat)
 						{
-							getLastName = getLastName.Replace(" / ", "\n");
+							lastName = lastName.Replace(" / ", "\n");
 							nameRect.Y -= height;
 							nameRect.Height *= 2f;
 						}
-						graph.DrawString(getLastName,
+						graph.DrawString(lastName,
 							new Font("Arial", fontSize - 2f, bold ? FontStyle.Bold : FontStyle.Regular), brush,
 							nameRect, format);
 					}
@@ -459,14 +459,14 @@ namespace TournamentsPlanner.Print
 						var nameRect = new RectangleF(bottomX, bottomY - (int) height, legWidth, height);
 						bool bold;
 						playerExt.ToString(isMainGrid, out bold);
-						string getLastName = playerExt.GetLastName;
+						string lastName = playerExt.GetLastName;
 						if (isDoubleCat)
 						{
-							getLastName = getLastName.Replace(" / ", "\n");
+							lastName = lastName.Replace(" / ", "\n");
 							nameRect.Y -= height;
 							nameRect.Height *= 2f;
 						}
-						graph.DrawString(getLastName,
+						graph.DrawString(lastName,
 							new Font("Arial", fontSize - 2f, bold ? FontStyle.Bold : FontStyle.Regular), brush, nameRect,
 							format);
 					}
@@ -476,14 +476,14 @@ namespace TournamentsPlanner.Print
 						var nameRect = new RectangleF(winnerX, middleY - (int) height, legWidth, height);
 						bool bold;
 						playerExt.ToString(isMainGrid, out bold);
-						string getLastName = playerExt.GetLastName;
+						string lastName = playerExt.GetLastName;
 						if (isDoubleCat)
 						{
-							getLastName = getLastName.Replace(" / ", "\n");
+							lastName = lastName.Replace(" / ", "\n");
 							nameRect.Y -= height;
 							nameRect.Height *= 2f;
 						}
-						graph.DrawString(getLastName,
+						graph.DrawString(lastName,
 							new Font("Arial", fontSize - 2f, bold ? FontStyle.Bold : FontStyle.Regular), brush, nameRect,
 							format);
 					}
@@ -908,14 +908,14 @@ namespace TournamentsPlanner.Print
 						var winnerRect = new RectangleF(resultX, middleY - height, legWidth, height);
 						bool winnerBold;
 						winner.ToString(isMainGrid, out winnerBold);
-						string getLastName = winner.GetLastName;
+						string lastName = winner.GetLastName;
 						if (isDoubleCat)
 						{
-							getLastName = getLastName.Replace(" / ", "\n");
+							lastName = lastName.Replace(" / ", "\n");
 							winnerRect.Y -= height;
 							winnerRect.Height *= 2f;
 						}
-						graph.DrawString(getLastName,
+						graph.DrawString(lastName,
 							new Font("Arial", fontSize - 2f, winnerBold ? FontStyle.Bold : FontStyle.Regular), brush,
 							winnerRect, format);
 					}
