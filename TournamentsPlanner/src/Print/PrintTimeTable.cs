@@ -143,7 +143,7 @@ namespace TournamentsPlanner.Print
 		}
 
       
-		private void PrintNetsResize(object sender, EventArgs e)
+		private void PrintTimeTableResize(object sender, EventArgs e)
 		{
 			// In landscape the paper's sides swap. The smaller ratio keeps the whole page visible,
 			// e.g. min(274 / 1169, 380 / 827) ≈ 0.23.
@@ -330,7 +330,7 @@ namespace TournamentsPlanner.Print
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Text = "Друк розкладу";
-			this.Resize += new EventHandler(PrintNetsResize);
+			this.Resize += new EventHandler(PrintTimeTableResize);
 			panel2.ResumeLayout(false);
 			panel2.PerformLayout();
 			this.ResumeLayout(false);
