@@ -81,13 +81,13 @@ namespace TournamentsPlanner.Print
         {
             // Top of the strip, e.g. portrait A4: 1169 - (35 + 97) + 1 = 1038. The strip then ends
             // at 1135, 34 units above the page bottom.
-            var _bottom = PageHeight - (BottomMargin + SponsorImageHeight) + 1;
-            var _imageSponsors = TournamentResources.GetImage("PrintLogo.png");
-            var _left = LeftMargin;
+            var bottom = PageHeight - (BottomMargin + SponsorImageHeight) + 1;
+            var imageSponsors = TournamentResources.GetImage("PrintLogo.png");
+            var left = LeftMargin;
 
             // The strip is drawn at the left margin, not centred. On portrait A4 it spans 20 to
             // 780 of 827.
-            g.DrawImage(_imageSponsors, _left, _bottom, SponsorImageWidth, SponsorImageHeight);
+            g.DrawImage(imageSponsors, left, bottom, SponsorImageWidth, SponsorImageHeight);
         }
         protected void PtintSponsors_OLD(Graphics g)
         {
