@@ -383,9 +383,9 @@ namespace TournamentsPlanner.Print
             PrintTitle(g);
             Calculate(g);
             DrawHeader(g);
-            bool b = DrawRows(g);
+            bool hasMorePages = DrawRows(g);
             PtintSponsors(g);
-            return b;
+            return hasMorePages;
         }
     }
 }
