@@ -241,45 +241,45 @@ namespace TournamentsPlanner
 			if (((TextBox)sender).SelectionStart > ((TextBox)sender).TextLength)
 				((TextBox)sender).Select(((TextBox)sender).TextLength, 0);
 			// With Shift a digit key types a symbol, which is no score.
-			if (e.Shift && e.KeyValue >= 48 && e.KeyValue <= 57)
+			if (e.Shift && e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.D9)
 				e.SuppressKeyPress = true;
 			// Left and right leave the box only once the caret is at its start or end.
-			if ((e.KeyValue == 37 && ((TextBox)sender).SelectionStart != 0) || (e.KeyValue == 39 && ((TextBox)sender).SelectionStart != ((TextBox)sender).TextLength))
+			if ((e.KeyValue == (int)Keys.Left && ((TextBox)sender).SelectionStart != 0) || (e.KeyValue == (int)Keys.Right && ((TextBox)sender).SelectionStart != ((TextBox)sender).TextLength))
 				return;
 			// Arrow keys switch box; digits, numpad digits, Backspace and Delete pass; other keys
 			// not listed are suppressed, limiting typed input to digits.
 			switch (e.KeyValue)
 			{
-				case 37:
-				case 38:
-				case 39:
-				case 40:
+				case (int)Keys.Left:
+				case (int)Keys.Up:
+				case (int)Keys.Right:
+				case (int)Keys.Down:
 					SetsSwitch((TextBox)sender, e.KeyValue);
 					break;
-				case 8:
-				case 46:
-				case 48:
-				case 49:
-				case 50:
-				case 51:
-				case 52:
-				case 53:
-				case 54:
-				case 55:
-				case 56:
-				case 57:
-				case 96:
-				case 97:
-				case 98:
-				case 99:
-				case 100:
-				case 101:
-				case 102:
-				case 103:
-				case 104:
-				case 105:
-				case 144:
-				case 65536:
+				case (int)Keys.Back:
+				case (int)Keys.Delete:
+				case (int)Keys.D0:
+				case (int)Keys.D1:
+				case (int)Keys.D2:
+				case (int)Keys.D3:
+				case (int)Keys.D4:
+				case (int)Keys.D5:
+				case (int)Keys.D6:
+				case (int)Keys.D7:
+				case (int)Keys.D8:
+				case (int)Keys.D9:
+				case (int)Keys.NumPad0:
+				case (int)Keys.NumPad1:
+				case (int)Keys.NumPad2:
+				case (int)Keys.NumPad3:
+				case (int)Keys.NumPad4:
+				case (int)Keys.NumPad5:
+				case (int)Keys.NumPad6:
+				case (int)Keys.NumPad7:
+				case (int)Keys.NumPad8:
+				case (int)Keys.NumPad9:
+				case (int)Keys.NumLock:
+				case (int)Keys.Shift:
 					break;
 				default:
 					e.SuppressKeyPress = true;
@@ -295,16 +295,16 @@ namespace TournamentsPlanner
 			int next = Convert.ToInt32(t.Tag);
 			switch (keyValue)
 			{
-				case 38:
+				case (int)Keys.Up:
 					next--;
 					break;
-				case 40:
+				case (int)Keys.Down:
 					next++;
 					break;
-				case 37:
+				case (int)Keys.Left:
 					next-=3;
 					break;
-				case 39:
+				case (int)Keys.Right:
 					next+=3;
 					break;
 			}
