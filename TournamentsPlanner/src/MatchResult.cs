@@ -122,7 +122,7 @@ namespace TournamentsPlanner
 		/// <summary>
 		/// Edits to any set rederive the winner.
 		/// </summary>
-		private void TextBox1TextChanged(object sender, EventArgs e)
+		private void SetsTextChanged(object sender, EventArgs e)
 		{
 			var tb = (TextBox)sender;
 			if (tb != null)
@@ -131,83 +131,83 @@ namespace TournamentsPlanner
 				{
 					case "set11":
 						CalcScore(set11, set12, set13);
-						CalcReSult();
+						CalcResult();
 						break;
 					case "set12":
 						CalcScore(set12, set11, set13);
-						CalcReSult();
+						CalcResult();
 						break;
 					case "set21":
 						CalcScore(set21, set22, set23);
-						CalcReSult();
+						CalcResult();
 						break;
 					case "set22":
 						CalcScore(set22, set21, set23);
-						CalcReSult();
+						CalcResult();
 						break;
 					case "set31":
 						CalcScore(set31, set32, set33);
-						CalcReSult();
+						CalcResult();
 						break;
 					case "set32":
 						CalcScore(set32, set31, set33);
-						CalcReSult();
+						CalcResult();
 						break;
 				}
 			}
 		}
 
-		private void CalcReSult()
+		private void CalcResult()
 		{
-			var d1 = 0;
-			var d2 = 0;
+			var setsWon1 = 0;
+			var setsWon2 = 0;
 			if (set11.Text != "" && set12.Text != "")
 			{
 				if (Convert.ToInt32(set11.Text) > Convert.ToInt32(set12.Text))
-					d1++;
+					setsWon1++;
 				else
-					d2++;
+					setsWon2++;
 			}
 			if (set21.Text != "" && set22.Text != "")
 			{
 				if (Convert.ToInt32(set21.Text) > Convert.ToInt32(set22.Text))
-					d1++;
+					setsWon1++;
 				else
-					d2++;
+					setsWon2++;
 			}
 			if (set31.Text != "" && set32.Text != "")
 			{
 				if (Convert.ToInt32(set31.Text) > Convert.ToInt32(set32.Text))
-					d1++;
+					setsWon1++;
 				else
-					d2++;
+					setsWon2++;
 			}
 			// Two sets won decide the match; otherwise the undetermined option is selected. An
 			// equal set score counts for the second player.
-			if (d1 >= 2)
+			if (setsWon1 >= 2)
 				winPl1.Checked = true;
-			else if (d2 >= 2)
+			else if (setsWon2 >= 2)
 				winPl2.Checked = true;
 			else
 				radioButton1.Checked = true;
 
 		}
 
-		private void CalcScore(TextBox t1, TextBox t2, TextBox t3)
+		private void CalcScore(TextBox games, TextBox opponentGames, TextBox tieBreak)
 		{
 			var scoreLimit = isShortSets.Checked ? 4 : 6;
 			// Only the third set uses the long tie-break limit of 10.
-			if (t1.Name == "set31" || t1.Name == "set32") scoreLimit = isLongTieBreak.Checked ? 10 : scoreLimit;
+			if (games.Name == "set31" || games.Name == "set32") scoreLimit = isLongTieBreak.Checked ? 10 : scoreLimit;
 			// Fills the opponent's games only into an empty box, or over a 10 in a long tie-break.
 			// With limit 6, typing 4 gives 6 and typing 5 or 6 gives 7; with short sets, 3 gives
-			// 5. Writing t2 raises its own TextChanged with the roles swapped.
-			if (t1.Text != "")
-				if (t2.Text == "" || scoreLimit==10 && t2.Text=="10")
-					t2.Text = scoreLimit - Convert.ToInt32(t1.Text) >= 2 ? scoreLimit.ToString() : (scoreLimit + 1).ToString();
+			// 5. Writing opponentGames raises its own TextChanged with the roles swapped.
+			if (games.Text != "")
+				if (opponentGames.Text == "" || scoreLimit==10 && opponentGames.Text=="10")
+					opponentGames.Text = scoreLimit - Convert.ToInt32(games.Text) >= 2 ? scoreLimit.ToString() : (scoreLimit + 1).ToString();
 			// A two-game margin means no tie-break was played, so 6-4 clears the tie-break box and
 			// 7-6 keeps it.
-			if (t1.Text != "" && t2.Text != "" && Math.Abs(Convert.ToInt32(t1.Text) - Convert.ToInt32(t2.Text)) >= 2)
-				t3.Text = "";
+			if (games.Text != "" && opponentGames.Text != "" && Math.Abs(Convert.ToInt32(games.Text) - Convert.ToInt32(opponentGames.Text)) >= 2)
+				tieBreak.Text = "";
 		}
 
 		private void Button1Click(object sender, EventArgs e)
@@ -447,7 +447,7 @@ namespace TournamentsPlanner
 			this.set11.Size = new System.Drawing.Size(21, 22);
 			this.set11.TabIndex = 3;
 			this.set11.Tag = "1";
-			this.set11.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set11.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set11.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// set12
@@ -460,7 +460,7 @@ namespace TournamentsPlanner
 			this.set12.Size = new System.Drawing.Size(21, 22);
 			this.set12.TabIndex = 4;
 			this.set12.Tag = "2";
-			this.set12.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set12.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set12.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// set13
@@ -473,7 +473,7 @@ namespace TournamentsPlanner
 			this.set13.Size = new System.Drawing.Size(21, 22);
 			this.set13.TabIndex = 5;
 			this.set13.Tag = "3";
-			this.set13.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set13.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set13.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// set21
@@ -486,7 +486,7 @@ namespace TournamentsPlanner
 			this.set21.Size = new System.Drawing.Size(21, 22);
 			this.set21.TabIndex = 6;
 			this.set21.Tag = "4";
-			this.set21.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set21.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set21.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// set22
@@ -499,7 +499,7 @@ namespace TournamentsPlanner
 			this.set22.Size = new System.Drawing.Size(21, 22);
 			this.set22.TabIndex = 7;
 			this.set22.Tag = "5";
-			this.set22.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set22.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set22.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// set23
@@ -512,7 +512,7 @@ namespace TournamentsPlanner
 			this.set23.Size = new System.Drawing.Size(21, 22);
 			this.set23.TabIndex = 8;
 			this.set23.Tag = "6";
-			this.set23.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set23.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set23.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// set31
@@ -525,7 +525,7 @@ namespace TournamentsPlanner
 			this.set31.Size = new System.Drawing.Size(21, 22);
 			this.set31.TabIndex = 9;
 			this.set31.Tag = "7";
-			this.set31.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set31.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set31.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// set32
@@ -538,7 +538,7 @@ namespace TournamentsPlanner
 			this.set32.Size = new System.Drawing.Size(21, 22);
 			this.set32.TabIndex = 10;
 			this.set32.Tag = "8";
-			this.set32.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set32.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set32.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// set33
@@ -551,7 +551,7 @@ namespace TournamentsPlanner
 			this.set33.Size = new System.Drawing.Size(21, 22);
 			this.set33.TabIndex = 11;
 			this.set33.Tag = "9";
-			this.set33.TextChanged += new System.EventHandler(this.TextBox1TextChanged);
+			this.set33.TextChanged += new System.EventHandler(this.SetsTextChanged);
 			this.set33.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SetsKeyDown);
 			// 
 			// pl11
