@@ -20,13 +20,13 @@ namespace TournamentsPlanner.TimeTable
 
         private readonly int _dayId;
 
-        private int _numbersCount;
+        private int _roundsCount;
 
         private readonly List<TimeTableCell> _timeTableCells;
 
         private List<NameLocation> _courtsNameLocation;
 
-        private List<NameLocation> _noNameLocation;
+        private List<NameLocation> _roundsNameLocation;
 
         private TimeTableCell _selectedCell;
 
@@ -75,9 +75,9 @@ namespace TournamentsPlanner.TimeTable
             DisposeCell();
             _timeTableCells.Clear();
             _courtsNameLocation = new List<NameLocation>();
-            _noNameLocation = new List<NameLocation>();
+            _roundsNameLocation = new List<NameLocation>();
             _selectedCell = null;
-            _numbersCount = 0;
+            _roundsCount = 0;
             // The font must be set before MeasureText above uses it for centring. OnPaint draws
             // with the same font.
             Font = new Font(Font.FontFamily, 20, FontStyle.Bold);
@@ -87,7 +87,7 @@ namespace TournamentsPlanner.TimeTable
             /*
              * courts и timeTable одинаковой длины
              */
-            int troughNumber = 0;
+            int courtIndex = 0;
             foreach (KeyValuePair<int, List<TimePlace>> pair in timeTable)
             {
                 int placeNumber = 0;
@@ -97,22 +97,22 @@ namespace TournamentsPlanner.TimeTable
                     // courtIndex * placesInThatCourt. With 3 places per court, court index 2,
                     // place 1 gives id 7. SelectCell indexes _timeTableCells by this id, so cells
                     // must be added in exactly this order.
-                    _timeTableCells.Add(new TimeTableCell(troughNumber, pair.Key, placeNumber, placeNumber + troughNumber * pair.Value.Count, _dayId, timePlace, _cellSize));
+                    _timeTableCells.Add(new TimeTableCell(courtIndex, pair.Key, placeNumber, placeNumber + courtIndex * pair.Value.Count, _dayId, timePlace, _cellSize));
                     placeNumber++;
                 }
                 // The court name is centred over its column. With a cell width of 200 and a text
                 // width of 80, it starts 60 pixels into the column.
                 _courtsNameLocation.Add(new NameLocation(courts[pair.Key].ToString(),
-                    new Point(_panelForCellsLocation.X + troughNumber * _cellSize.Width +
+                    new Point(_panelForCellsLocation.X + courtIndex * _cellSize.Width +
                               (_cellSize.Width - TextRenderer.MeasureText(courts[pair.Key].ToString(), Font).Width) / 2)));
-                troughNumber++;
+                courtIndex++;
             }
-            // There is one row label per round. _numbersCount ends equal to the round count that
+            // There is one row label per round. _roundsCount ends equal to the round count that
             // the arrow keys use.
             for (int i = 1; i <= Singleton.Instance.Tournament.GetDayRounds(_dayId); i++)
             {
-                _noNameLocation.Add(new NameLocation(i.ToString(), new Point(0, _panelForCellsLocation.Y + (i - 1) * _cellSize.Height)));
-                _numbersCount++;
+                _roundsNameLocation.Add(new NameLocation(i.ToString(), new Point(0, _panelForCellsLocation.Y + (i - 1) * _cellSize.Height)));
+                _roundsCount++;
             }
             foreach (TimeTableCell timeTableCell in _timeTableCells)
             {
@@ -554,11 +554,11 @@ namespace TournamentsPlanner.TimeTable
                 case (int)Keys.Left:
                     // Left and Right move a whole court at a time by subtracting or adding the
                     // round count. This matches the id layout only when every court has
-                    // _numbersCount places. With 3 rounds, Right from id 1 goes to id 4.
-                    to -= _numbersCount;
+                    // _roundsCount places. With 3 rounds, Right from id 1 goes to id 4.
+                    to -= _roundsCount;
                     break;
                 case (int)Keys.Right:
-                    to += _numbersCount;
+                    to += _roundsCount;
                     break;
                 // Delete falls through with the target unchanged, so the current cell is
                 // reselected after clearing.
@@ -620,7 +620,7 @@ namespace TournamentsPlanner.TimeTable
             e.Graphics.DrawLine(Pens.Black,
                 new Point(_panelForCellsLocation.X + i * _cellSize.Width - _panelForCells.HorizontalScroll.Value, 0), new Point(_panelForCellsLocation.X + i * _cellSize.Width - _panelForCells.HorizontalScroll.Value, _panelForCellsLocation.Y));
             i = 0;
-            foreach (NameLocation nameLocation in _noNameLocation)
+            foreach (NameLocation nameLocation in _roundsNameLocation)
             {
                 if (nameLocation.Location.Y - _panelForCells.VerticalScroll.Value >= _panelForCellsLocation.Y)
                 {
