@@ -184,7 +184,7 @@ namespace TournamentsPlanner.TimeTable
             }
         }
 
-        private new void DisableContextMenuItems()
+        private void DisableContextMenuItems()
         {
             ContextMenuStrip.Items["FreeText"].Visible = false;
             ContextMenuStrip.Items["Heading"].Visible = false;
