@@ -201,10 +201,10 @@ namespace TournamentsPlanner.TimeTable
         {
             try
             {
-                DayPropety day = new DayPropety(_dayId);
+                DayPropety dialog = new DayPropety(_dayId);
                 // Any result other than Cancel rebuilds the whole grid from the saved day
                 // settings.
-                if (day.ShowDialog() != DialogResult.Cancel)
+                if (dialog.ShowDialog() != DialogResult.Cancel)
                 {
                     ReloadDay();
                 }
@@ -318,7 +318,7 @@ namespace TournamentsPlanner.TimeTable
             if (_selectedCell.IsFill)
             {
                 int matchId = _selectedCell.Match;
-                _selectedCell.Match = (-1);
+                _selectedCell.Match = -1;
                 // false tells listeners that the match has left the grid and goes back to the
                 // match list.
                 PageChangeEvent(false, matchId);
