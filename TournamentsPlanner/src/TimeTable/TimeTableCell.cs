@@ -204,9 +204,9 @@ namespace TournamentsPlanner.TimeTable
                         if (_match.Team1.Contains(" або "))
                         {
                             string[] separator = { "або" };
-                            var str = _match.Team1.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                            Controls["Name11"].Text = str[0].Trim();
-                            Controls["Name12"].Text = Resources.TimeTableCell_PrintMatchInfo_або_ + str[1].Trim();
+                            var names = _match.Team1.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                            Controls["Name11"].Text = names[0].Trim();
+                            Controls["Name12"].Text = Resources.TimeTableCell_PrintMatchInfo_або_ + names[1].Trim();
                         }
                     }
                     else
@@ -222,11 +222,11 @@ namespace TournamentsPlanner.TimeTable
                         // the second partner's name.
                         if (_match.Team1.Contains("/"))
                         {
-                            var str = _match.Team1.Split("/".ToCharArray(), 2);
-                            if (str.Length > 1)
+                            var names = _match.Team1.Split("/".ToCharArray(), 2);
+                            if (names.Length > 1)
                             {
-                                Controls["Name11"].Text = str[0].Trim();
-                                Controls["Name12"].Text = str[1].Trim();
+                                Controls["Name11"].Text = names[0].Trim();
+                                Controls["Name12"].Text = names[1].Trim();
                             }
                         }
                     }
@@ -237,9 +237,9 @@ namespace TournamentsPlanner.TimeTable
                         if (_match.Team2.Contains(" або "))
                         {
                             string[] separator = { "або" };
-                            var str = _match.Team2.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                            Controls["Name21"].Text = str[0].Trim();
-                            Controls["Name22"].Text = Resources.TimeTableCell_PrintMatchInfo_або_ + str[1].Trim();
+                            var names = _match.Team2.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                            Controls["Name21"].Text = names[0].Trim();
+                            Controls["Name22"].Text = Resources.TimeTableCell_PrintMatchInfo_або_ + names[1].Trim();
                         }
                     }
                     else
@@ -251,11 +251,11 @@ namespace TournamentsPlanner.TimeTable
                         Controls["Name21"].Font = new Font(Font, _match.Player2 == _match.Winner ? FontStyle.Bold : FontStyle.Regular);
                         if (_match.Team2.Contains("/"))
                         {
-                            var str = _match.Team2.Split("/".ToCharArray(), 2);
-                            if (str.Length > 1)
+                            var names = _match.Team2.Split("/".ToCharArray(), 2);
+                            if (names.Length > 1)
                             {
-                                Controls["Name21"].Text = str[0].Trim();
-                                Controls["Name22"].Text = str[1].Trim();
+                                Controls["Name21"].Text = names[0].Trim();
+                                Controls["Name22"].Text = names[1].Trim();
                             }
                         }
                     }
@@ -285,18 +285,18 @@ namespace TournamentsPlanner.TimeTable
                     if (_match.Team1.Contains(" або "))
                     {
                         string[] separator = { "або" };
-                        var str = _match.Team1.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                        Controls["Name11"].Text = str[0].Trim();
-                        Controls["Name12"].Text = Resources.TimeTableCell_PrintMatchInfo_або_ + str[1].Trim();
+                        var names = _match.Team1.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                        Controls["Name11"].Text = names[0].Trim();
+                        Controls["Name12"].Text = Resources.TimeTableCell_PrintMatchInfo_або_ + names[1].Trim();
                     }
                     else
                         Controls["Name11"].Text = _match.Team1;
                     if (_match.Team2.Contains(" або "))
                     {
                         string[] separator = { "або" };
-                        var str = _match.Team2.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                        Controls["Name21"].Text = str[0].Trim();
-                        Controls["Name22"].Text = Resources.TimeTableCell_PrintMatchInfo_або_ + str[1].Trim();
+                        var names = _match.Team2.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                        Controls["Name21"].Text = names[0].Trim();
+                        Controls["Name22"].Text = Resources.TimeTableCell_PrintMatchInfo_або_ + names[1].Trim();
                     }
                     else
                         Controls["Name22"].Text = _match.Team2;
