@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using pt;
 
 namespace TournamentsPlanner
 {
@@ -24,7 +25,7 @@ namespace TournamentsPlanner
 
             // playerList selects the draw: 2 is qualifying, 1 is main, 7 is consolation. Any
             // exception thrown here leaves the constructor, so the caller never gets a form.
-            if (playerList == 2)
+            if (playerList == (int)Lists.Qual)
             {
                 if (Singleton.Instance.Tournament.GetTournamentQualDrawSize(ageCategory) - entries < 0)
                 {
@@ -36,7 +37,7 @@ namespace TournamentsPlanner
                 gs = Singleton.Instance.Tournament.GetTournamentQualDrawSize(ageCategory);
                 panel1.Visible = true;
             }
-            else if (playerList == 1)
+            else if (playerList == (int)Lists.Main)
             {
                 // The main draw opens on the system choice screen. The draw fields appear only
                 // after Next.
@@ -47,7 +48,7 @@ namespace TournamentsPlanner
                 countLL.Enabled = true;
                 gs = Singleton.Instance.Tournament.GetTournamentMainDrawSize(ageCategory);
             }
-            else if (playerList == 7)
+            else if (playerList == (int)Lists.Consolation)
             {
                 // The consolation draw runs at once with no witnesses. The return skips the count
                 // setup.
@@ -105,18 +106,18 @@ namespace TournamentsPlanner
         {
             try
             {
-                if (_playerList == 2)
+                if (_playerList == (int)Lists.Qual)
                 {
                     // Witnesses are stored only after the draw call returns without throwing.
                     Singleton.Instance.Tournament.StartQualDraw(_ageCategory);
                     Singleton.Instance.Tournament.SetDelegateQualPlayers(_ageCategory, pl1, pl2);
                 }
-                else if (_playerList == 1)
+                else if (_playerList == (int)Lists.Main)
                 {
                     Singleton.Instance.Tournament.StartMainDraw(_ageCategory, countXxX);
                     Singleton.Instance.Tournament.SetDelegatePlayers(_ageCategory, pl1, pl2);
                 }
-                else if (_playerList == 7)
+                else if (_playerList == (int)Lists.Consolation)
                 {
                     Singleton.Instance.Tournament.StartConsolationDraw(_ageCategory);
                 }
@@ -129,17 +130,17 @@ namespace TournamentsPlanner
                 {
                     try
                     {
-                        if (_playerList == 2)
+                        if (_playerList == (int)Lists.Qual)
                         {
                             Singleton.Instance.Tournament.StartQualDraw(_ageCategory, true);
                             Singleton.Instance.Tournament.SetDelegateQualPlayers(_ageCategory, pl1, pl2);
                         }
-                        else if (_playerList == 1)
+                        else if (_playerList == (int)Lists.Main)
                         {
                             Singleton.Instance.Tournament.StartMainDraw(_ageCategory, countXxX, true);
                             Singleton.Instance.Tournament.SetDelegatePlayers(_ageCategory, pl1, pl2);
                         }
-                        else if (_playerList == 7)
+                        else if (_playerList == (int)Lists.Consolation)
                         {
                             Singleton.Instance.Tournament.StartConsolationDraw(_ageCategory);
                         }
