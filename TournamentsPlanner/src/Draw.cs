@@ -18,7 +18,7 @@ namespace TournamentsPlanner
         {
             InitializeComponent();
 
-            int gs = 0;
+            int drawSize = 0;
             _playerList = playerList;
             _ageCategory = ageCategory;
             _entries = entries;
@@ -34,7 +34,7 @@ namespace TournamentsPlanner
                 // Qualifying has no Q/LL places, so countX is just the grid size minus the
                 // entrants.
                 countLL.Enabled = false;
-                gs = Singleton.Instance.Tournament.GetTournamentQualDrawSize(ageCategory);
+                drawSize = Singleton.Instance.Tournament.GetTournamentQualDrawSize(ageCategory);
                 panel1.Visible = true;
             }
             else if (playerList == (int)Lists.Main)
@@ -46,7 +46,7 @@ namespace TournamentsPlanner
                 Next.Visible = true;
                 Choice.Visible = true;
                 countLL.Enabled = true;
-                gs = Singleton.Instance.Tournament.GetTournamentMainDrawSize(ageCategory);
+                drawSize = Singleton.Instance.Tournament.GetTournamentMainDrawSize(ageCategory);
             }
             else if (playerList == (int)Lists.Consolation)
             {
@@ -55,7 +55,7 @@ namespace TournamentsPlanner
                 StartDraw(0, "", "");
                 return;
             }
-            gridSize.Text = gs.ToString();
+            gridSize.Text = drawSize.ToString();
             groupCountPlayers.Text = countPlayers.Text = entries.ToString();
             // Free places are the grid size minus entrants minus Q/LL places, e.g. grid 32, 27
             // entrants, 2 Q/LL gives 3. This runs again whenever countLL changes.
@@ -102,7 +102,7 @@ namespace TournamentsPlanner
             }
         }
 
-        internal void StartDraw(int countXxX, string pl1, string pl2)
+        internal void StartDraw(int xNum, string pl1, string pl2)
         {
             try
             {
@@ -114,7 +114,7 @@ namespace TournamentsPlanner
                 }
                 else if (_playerList == (int)Lists.Main)
                 {
-                    Singleton.Instance.Tournament.StartMainDraw(_ageCategory, countXxX);
+                    Singleton.Instance.Tournament.StartMainDraw(_ageCategory, xNum);
                     Singleton.Instance.Tournament.SetDelegatePlayers(_ageCategory, pl1, pl2);
                 }
                 else if (_playerList == (int)Lists.Consolation)
@@ -122,10 +122,10 @@ namespace TournamentsPlanner
                     Singleton.Instance.Tournament.StartConsolationDraw(_ageCategory);
                 }
             }
-            catch (InvalidOperationException d)
+            catch (InvalidOperationException alreadyDrawn)
             {
                 if (
-                    MessageBox.Show(d.Message, "",
+                    MessageBox.Show(alreadyDrawn.Message, "",
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     try
@@ -137,7 +137,7 @@ namespace TournamentsPlanner
                         }
                         else if (_playerList == (int)Lists.Main)
                         {
-                            Singleton.Instance.Tournament.StartMainDraw(_ageCategory, countXxX, true);
+                            Singleton.Instance.Tournament.StartMainDraw(_ageCategory, xNum, true);
                             Singleton.Instance.Tournament.SetDelegatePlayers(_ageCategory, pl1, pl2);
                         }
                         else if (_playerList == (int)Lists.Consolation)
@@ -151,9 +151,9 @@ namespace TournamentsPlanner
                     }
                 }
             }
-            catch (Exception f)
+            catch (Exception ex)
             {
-                GenericMetod.ErrorMessage(f.Message, "StartDraw");
+                GenericMetod.ErrorMessage(ex.Message, "StartDraw");
             }
         }
 
@@ -164,10 +164,10 @@ namespace TournamentsPlanner
                 Singleton.Instance.Tournament.StartGroupDraw(_ageCategory, countGroups, seedNum, is2NdStage);
                 Singleton.Instance.Tournament.SetDelegatePlayers(_ageCategory, pl1, pl2);
             }
-            catch (InvalidOperationException d)
+            catch (InvalidOperationException alreadyDrawn)
             {
                 if (
-                    MessageBox.Show(d.Message, "",
+                    MessageBox.Show(alreadyDrawn.Message, "",
                         MessageBoxButtons.YesNo, MessageBoxIcon.Stop) == DialogResult.Yes)
                 {
                     try
@@ -181,9 +181,9 @@ namespace TournamentsPlanner
                     }
                 }
             }
-            catch (Exception f)
+            catch (Exception ex)
             {
-                GenericMetod.ErrorMessage(f.Message, "StartGroupDraw");
+                GenericMetod.ErrorMessage(ex.Message, "StartGroupDraw");
             }
         }
 
@@ -213,11 +213,11 @@ namespace TournamentsPlanner
                     _isGoup = true;
                 }
             }
-            catch (Exception d)
+            catch (Exception ex)
             {
                 // The dialog closes before the error is shown, so a failed choice ends it.
                 Close();
-                GenericMetod.ErrorMessage(d.Message, "NextClick");
+                GenericMetod.ErrorMessage(ex.Message, "NextClick");
             }
         }
 
