@@ -25,33 +25,32 @@ namespace TournamentsPlanner {
             var ret = System.Windows.Forms.DialogResult.Cancel;
             try {
                 // A match that is not full opens no dialog and returns Cancel.
-                var isFull = m.IsFull();
-                if (isFull) {
-                    var mutM = m;
-                    // The dialog gets the match by ref and may replace mutM; the three set scores
-                    // are then copied into m.
-                    var pm = new MatchResult(ref mutM, ageCategory);
-                    ret = pm.ShowDialog();
-                    pm.Dispose();
+                if (m.IsFull()) {
+                    var editedMatch = m;
+                    // The dialog gets the match by ref and may replace editedMatch; the three set
+                    // scores are then copied into m.
+                    var dialog = new MatchResult(ref editedMatch, ageCategory);
+                    ret = dialog.ShowDialog();
+                    dialog.Dispose();
                     if (ret == System.Windows.Forms.DialogResult.OK) {
                         var mSets = m.GetSets();
-                        var mutMSets = mutM.GetSets();
-                        for (var ii2 = 0; ii2 < 3; ii2++) {
-                            mSets[ii2].score1 = mutMSets[ii2].score1;
-                            mSets[ii2].score2 = mutMSets[ii2].score2;
-                            mSets[ii2].tieBreak = mutMSets[ii2].tieBreak;
+                        var editedSets = editedMatch.GetSets();
+                        for (var i = 0; i < 3; i++) {
+                            mSets[i].score1 = editedSets[i].score1;
+                            mSets[i].score2 = editedSets[i].score2;
+                            mSets[i].tieBreak = editedSets[i].tieBreak;
                         }
-                        // If the winner is neither player, p stays 0 and no winner is set, but
+                        // If the winner is neither player, place stays 0 and no winner is set, but
                         // winners are still pushed.
-                        var p = 0;
-                        if (m.Player1 == mutM.Winner) {
-                            p = 1;
+                        var place = 0;
+                        if (m.Player1 == editedMatch.Winner) {
+                            place = (int)MatchPlayers.Player1;
                         }
-                        else if (m.Player2 == mutM.Winner) {
-                            p = 2;
+                        else if (m.Player2 == editedMatch.Winner) {
+                            place = (int)MatchPlayers.Player2;
                         }
-                        if (p == 1 || p == 2) {
-                            m.SetWinner(p);
+                        if (place == (int)MatchPlayers.Player1 || place == (int)MatchPlayers.Player2) {
+                            m.SetWinner(place);
                         }
                         if (isMainGrid == false) {
                             Instance.Tournament.PushQualWinners(ageCategory);
