@@ -166,7 +166,7 @@ namespace TournamentsPlanner
         /// @brief Поиск по БД участников - Нажали Enter
         void PlayerSearchKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13 /* Enter */)
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 if (BasePlayers.SelectedRows.Count > 0)
                 {
