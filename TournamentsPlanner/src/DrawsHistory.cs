@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using pt;
 
 namespace TournamentsPlanner
 {
@@ -25,7 +26,7 @@ namespace TournamentsPlanner
             _draws = new Dictionary<int, string> {
                 { 0, Properties.Resources.String_Draw_Main },
                 { 1, Properties.Resources.String_Draw_Qual },
-                { 17, string.Format(Properties.Resources.NetsNew_ConsolationDraw, 17) },
+                { (int)Consolations.C17, string.Format(Properties.Resources.NetsNew_ConsolationDraw, (int)Consolations.C17) },
             };
         }
 
