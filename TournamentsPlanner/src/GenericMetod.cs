@@ -30,9 +30,9 @@ namespace TournamentsPlanner {
             object[] values = new object[browsableCount];
             foreach (T item in data) {
                 int j = 0;
-                for (int ii = 0; ii < props.Count; ii++) {
-                    if (props[ii].IsBrowsable) {
-                        values[j] = props[ii].GetValue(item);
+                for (int i = 0; i < props.Count; i++) {
+                    if (props[i].IsBrowsable) {
+                        values[j] = props[i].GetValue(item);
                         j++;
                     }
                 }
@@ -74,8 +74,8 @@ namespace TournamentsPlanner {
             a = a.ToLower();
             b = b.ToLower();
             if (a.Length < b.Length) return false;
-            for(var ii = 0; ii < b.Length; ii++) {
-                if (a[ii] != b[ii]) return false;
+            for(var i = 0; i < b.Length; i++) {
+                if (a[i] != b[i]) return false;
             }
             return true;
         }
