@@ -204,7 +204,7 @@ namespace TournamentsPlanner
                         // Case-insensitive prefix match on last name and first name joined without
                         // a space: "smi" and "SmithJo" both match Smith John. Only the first match
                         // in grid order is selected.
-                        if (GenericMetod.StringInString((string)row.Cells["LastName"].Value + (string)row.Cells["FirstName"].Value, searchString) == true)
+                        if (GenericMetod.StartsWithIgnoringCase((string)row.Cells["LastName"].Value + (string)row.Cells["FirstName"].Value, searchString) == true)
                         {
                             BasePlayers.CurrentCell = row.Cells["LastName"];
                             break;

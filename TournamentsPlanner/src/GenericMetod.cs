@@ -67,15 +67,15 @@ namespace TournamentsPlanner {
         }
 
         /// <summary>
-        /// A prefix test: true when a starts with b, ignoring case. An empty b always matches; a
-        /// null argument throws.
+        /// A prefix test: true when text starts with prefix, ignoring case. An empty prefix always
+        /// matches; a null argument throws.
         /// </summary>
-        internal static bool StringInString(string a, string b) {
-            a = a.ToLower();
-            b = b.ToLower();
-            if (a.Length < b.Length) return false;
-            for(var i = 0; i < b.Length; i++) {
-                if (a[i] != b[i]) return false;
+        internal static bool StartsWithIgnoringCase(string text, string prefix) {
+            text = text.ToLower();
+            prefix = prefix.ToLower();
+            if (text.Length < prefix.Length) return false;
+            for(var i = 0; i < prefix.Length; i++) {
+                if (text[i] != prefix[i]) return false;
             }
             return true;
         }
