@@ -192,11 +192,11 @@ namespace pt
         /// <summary>
         /// Поле спеціальних осередків для пошуку
         /// </summary>
-        static int curFindVal;
+        static int curFindList;
         /// <summary>
         /// Поле спеціальних осередків для пошуку
         /// </summary>
-        static string curFindString;
+        static string curFindPass;
 
         internal bool isShortSets;
 
@@ -214,7 +214,7 @@ namespace pt
         /// <returns>Правда чи брехня</returns>
         static bool CheckPlayerList(PlayerExt player)
         {
-            return player.List == curFindVal;
+            return player.List == curFindList;
         }
 
         /// <summary>
@@ -222,9 +222,9 @@ namespace pt
         /// </summary>
         /// <param name="player">Шукаємий об’єкт</param>
         /// <returns>Правда чи брехня</returns>
-        static bool CheckPlayerPath(PlayerExt player)
+        static bool CheckPlayerPass(PlayerExt player)
         {
-            return player.BasePass == curFindString;
+            return player.BasePass == curFindPass;
         }
 
         /// <summary>
@@ -232,9 +232,9 @@ namespace pt
         /// </summary>
         /// <param name="player">Шукаємий об’єкт</param>
         /// <returns>Правда чи брехня</returns>
-        static bool CheckPlayerByListPath(PlayerExt player)
+        static bool CheckPlayerByListPass(PlayerExt player)
         {
-            return (CheckPlayerList(player) && CheckPlayerPath(player));
+            return (CheckPlayerList(player) && CheckPlayerPass(player));
         }
 
         /// <summary>
@@ -291,8 +291,8 @@ namespace pt
             lastMainSeedNum = -1;
 
             // Default filter for the static search fields; each search overwrites it.
-            curFindVal = (int)Lists.Main;
-            curFindString = "";
+            curFindList = (int)Lists.Main;
+            curFindPass = "";
 
             winner = "";
         }
@@ -661,9 +661,9 @@ namespace pt
         /// <returns>Игрок</returns>
         private PlayerExt FindPlayerByListPass(string pass, int list)
         {
-            curFindString = pass;
-            curFindVal = list;
-            return this.players.Find(CheckPlayerByListPath);
+            curFindPass = pass;
+            curFindList = list;
+            return this.players.Find(CheckPlayerByListPass);
         }
 
         /// <summary>
@@ -733,7 +733,7 @@ namespace pt
         }
         public List<PlayerExt> GetPlayers(int list)
         {
-            curFindVal = list;
+            curFindList = list;
             return this.players.FindAll(CheckPlayerList);
         }
 
