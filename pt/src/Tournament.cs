@@ -592,10 +592,10 @@ namespace pt
         /// <param name="pass">Код игрока</param>
         internal void DelPlayer(string pass)
         {
-            List<PlayerExt> players = FindPlayersByPass(pass);
-            if (players != null)
+            List<PlayerExt> foundPlayers = FindPlayersByPass(pass);
+            if (foundPlayers != null)
             {
-                foreach (PlayerExt player in players)
+                foreach (PlayerExt player in foundPlayers)
                     this.players.Remove(player);
             }
         }
@@ -619,21 +619,21 @@ namespace pt
         /// <param name="count">Успешных удалений</param>
         internal bool DelPlayer(string pass, int list, int count)
         {
-            bool IsDrawed = false;
+            bool isDrawed = false;
             switch (list)
             {
                 case (int)Lists.Main:
                     // In a group tournament the main list is protected by the group draw, not by
                     // the main grid.
-                    IsDrawed = (isGroup) ? groupGrid.isDrawed : mainGrid.isDrawed;
+                    isDrawed = (isGroup) ? groupGrid.isDrawed : mainGrid.isDrawed;
                     break;
                 case (int)Lists.Qual:
-                    IsDrawed = qualGrid.isDrawed;
+                    isDrawed = qualGrid.isDrawed;
                     break;
             }
 
             if (
-                IsDrawed
+                isDrawed
                 && count == 0
                 && (
                     MessageBox.Show(
