@@ -1069,7 +1069,7 @@ namespace pt
             qualGrid.isDrawed = true;
 
             // Список расставленных сеяных для жеребьевки по городам
-            List<PlayerExt> dummySeed = new List<PlayerExt>();
+            List<PlayerExt> placedSeeds = new List<PlayerExt>();
 
             // Автопосев
             int seed;
@@ -1083,30 +1083,30 @@ namespace pt
                 if (seed < QualWinSize)
                 {
                     // Чтобы в квале был посев к началу сетки
-                    int dummyNum = seed * (int)Math.Floor((double)QualDrawSize / (2 * QualWinSize));
+                    int matchIndex = seed * (int)Math.Floor((double)QualDrawSize / (2 * QualWinSize));
                     index = 0;
-                    matches[dummyNum].Set1stPlayer(drawPlayers[index]);
+                    matches[matchIndex].Set1stPlayer(drawPlayers[index]);
                     // Reverse (2 - player cell index)
                     if (xPlaced < xNumber)
                     {
-                        matches[dummyNum].SetX((int)MatchPlayers.Player2);
+                        matches[matchIndex].SetX((int)MatchPlayers.Player2);
                         xPlaced++;
                     }
                 }
                 else
                 {
                     // Чтобы в квале был посев к середине и концу сетки
-                    int dummyNum = (seed - QualWinSize + 1) * (int)Math.Floor((double)QualDrawSize / (2 * QualWinSize)) - 1;
-                    if (matches.Count > dummyNum)
+                    int matchIndex = (seed - QualWinSize + 1) * (int)Math.Floor((double)QualDrawSize / (2 * QualWinSize)) - 1;
+                    if (matches.Count > matchIndex)
                     {
                         // Picks at random among the seeds not yet placed, since lastQualSeedNum -
                         // seed of them are still at the front of the list.
                         index = rand.Next(0, lastQualSeedNum - seed);
-                        matches[dummyNum].Set2ndPlayer(drawPlayers[index]);
+                        matches[matchIndex].Set2ndPlayer(drawPlayers[index]);
                         // Reverse (2 - player cell index)
                         if (xPlaced < xNumber)
                         {
-                            matches[dummyNum].SetX((int)MatchPlayers.Player1);
+                            matches[matchIndex].SetX((int)MatchPlayers.Player1);
                             xPlaced++;
                         }
                     }
@@ -1116,10 +1116,10 @@ namespace pt
                     }
                 }
 
-                // Placed seeds go to dummySeed so the city draw can tell which quarters they hold.
+                // Placed seeds go to placedSeeds so the city draw can tell which quarters they hold.
                 if (index >= 0)
                 {
-                    dummySeed.Add(drawPlayers[index]);
+                    placedSeeds.Add(drawPlayers[index]);
                     drawPlayers.RemoveAt(index);
                 }
             }
@@ -1133,7 +1133,7 @@ namespace pt
             if (isSingle)
             {
                 // Жеребьевка по городам
-                DrawPlayerByCity(drawPlayers, matches, dummySeed, rand);
+                DrawPlayerByCity(drawPlayers, matches, placedSeeds, rand);
             }
 
             // Жеребьевка остальных игроков
@@ -1331,7 +1331,7 @@ namespace pt
             // Индекс строки в верхних номерах
             int index = 0;
             // число расставленных X
-            int dummy = 0;
+            int xPlaced = 0;
             List<int> delPositions = new List<int>();
 
             mainGrid.isDrawed = true;
@@ -1348,35 +1348,35 @@ namespace pt
                     // and 15.
                     if (seed < lastMainSeedNum / 2)
                     {
-                        int dummyNum = seed * (int)Math.Floor((double)MainDrawSize / (2 * lastMainSeedNum));
+                        int matchIndex = seed * (int)Math.Floor((double)MainDrawSize / (2 * lastMainSeedNum));
                         // Entries with seed int.MaxValue (unseeded) are never placed as seeds.
-                        if (matches.Count > dummyNum && drawPlayers.Count > seedTable[seed]
+                        if (matches.Count > matchIndex && drawPlayers.Count > seedTable[seed]
                             && drawPlayers[seedTable[seed]].SeedNumber.Value < int.MaxValue)
                         {
                             index = seedTable[seed];
-                            matches[dummyNum].Set1stPlayer(drawPlayers[index]);
+                            matches[matchIndex].Set1stPlayer(drawPlayers[index]);
                             // Назначаем играющий икс первым, чтобы потом не перемешивать
                             if (index < xNum)
                             {
-                                matches[dummyNum].SetX((int)MatchPlayers.Player2);
-                                dummy++;
+                                matches[matchIndex].SetX((int)MatchPlayers.Player2);
+                                xPlaced++;
                             }
                         }
                     }
                     else
                     {
-                        int dummyNum = (seed + 1) * (int)Math.Floor((double)MainDrawSize / (2 * lastMainSeedNum)) - 1;
-                        if (matches.Count > dummyNum)
+                        int matchIndex = (seed + 1) * (int)Math.Floor((double)MainDrawSize / (2 * lastMainSeedNum)) - 1;
+                        if (matches.Count > matchIndex)
                         {
                             if (drawPlayers.Count > seedTable[seed]
                                 && drawPlayers[seedTable[seed]].SeedNumber.Value < int.MaxValue)
                             {
                                 index = seedTable[seed];
-                                matches[dummyNum].Set2ndPlayer(drawPlayers[index]);
+                                matches[matchIndex].Set2ndPlayer(drawPlayers[index]);
                                 if (index < xNum)
                                 {
-                                    matches[dummyNum].SetX((int)MatchPlayers.Player1);
-                                    dummy++;
+                                    matches[matchIndex].SetX((int)MatchPlayers.Player1);
+                                    xPlaced++;
                                 }
                             }
                         }
@@ -1404,35 +1404,35 @@ namespace pt
                     {
                         if (seed % 2 == 0)
                         {
-                            int dummyNum = (int)((double)seed / 2)
+                            int matchIndex = (int)((double)seed / 2)
                                 * (int)Math.Floor((double)MainDrawSize / (2 * (lastMainSeedNum / 2))); // 1 и 4-я часть
-                            if (matches.Count > dummyNum && drawPlayers.Count > seedTable[seed]
+                            if (matches.Count > matchIndex && drawPlayers.Count > seedTable[seed]
                                 && drawPlayers[seedTable[seed]].SeedNumber.Value < int.MaxValue)
                             {
                                 index = seedTable[seed];
-                                matches[dummyNum].Set1stPlayer(drawPlayers[index]);
+                                matches[matchIndex].Set1stPlayer(drawPlayers[index]);
                                 if (index < xNum)
                                 {
-                                    matches[dummyNum].SetX((int)MatchPlayers.Player2);
-                                    dummy++;
+                                    matches[matchIndex].SetX((int)MatchPlayers.Player2);
+                                    xPlaced++;
                                 }
                             }
                         }
                         else
                         {
-                            int dummyNum = (int)((double)(seed + 1) / 2)
+                            int matchIndex = (int)((double)(seed + 1) / 2)
                                 * (int)Math.Floor((double)MainDrawSize / (2 * (lastMainSeedNum / 2))) - 1; // 2 и 3-я часть
-                            if (matches.Count > dummyNum)
+                            if (matches.Count > matchIndex)
                             {
                                 if (drawPlayers.Count > seedTable[seed]
                                     && drawPlayers[seedTable[seed]].SeedNumber.Value < int.MaxValue)
                                 {
                                     index = seedTable[seed];
-                                    matches[dummyNum].Set2ndPlayer(drawPlayers[index]);
+                                    matches[matchIndex].Set2ndPlayer(drawPlayers[index]);
                                     if (index < xNum)
                                     {
-                                        matches[dummyNum].SetX((int)MatchPlayers.Player1);
-                                        dummy++;
+                                        matches[matchIndex].SetX((int)MatchPlayers.Player1);
+                                        xPlaced++;
                                     }
                                 }
                             }
@@ -1457,11 +1457,11 @@ namespace pt
                     }
                 );
 
-            List<PlayerExt> DelPlayers = new List<PlayerExt>();
+            List<PlayerExt> placedSeeds = new List<PlayerExt>();
             // Удаляем цифры и запоминаем что мы удалили
             foreach (int pos in delPositions)
             {
-                DelPlayers.Add(drawPlayers[pos]);
+                placedSeeds.Add(drawPlayers[pos]);
                 drawPlayers.RemoveAt(pos);
             }
 
@@ -1470,12 +1470,12 @@ namespace pt
             int matchesInPart = (int)Math.Floor((double)MainDrawSize / (2 * numSeed));
 
             // Жеребьевка Х-ов c первой нулевой четверти до последней
-            DrawLeftXs(xNum, matches, rand, dummy, matchesInPart, numSeed);
+            DrawLeftXs(xNum, matches, rand, xPlaced, matchesInPart, numSeed);
 
             if (isSingle)
             {
                 // Жеребьевка по городам
-                DrawPlayerByCity(drawPlayers, matches, DelPlayers, rand);
+                DrawPlayerByCity(drawPlayers, matches, placedSeeds, rand);
             }
 
             // Жеребьевка остальных игроков
