@@ -2211,21 +2211,21 @@ namespace pt
         private static void DrawPlayerByCity(List<PlayerExt> drawPlayers, List<Match> firstMatches, List<PlayerExt> seedPlayers, Random rand)
         {
             // сначала разберем по городам
-            Dictionary<string, List<PlayerExt>> city_player = new Dictionary<string, List<PlayerExt>>();
+            Dictionary<string, List<PlayerExt>> cityPlayers = new Dictionary<string, List<PlayerExt>>();
             foreach (PlayerExt pl in drawPlayers)
             {
                 if (pl.City != "" && pl.City != null)
                 {
-                    if (!city_player.ContainsKey(pl.City))
-                        city_player.Add(pl.City, new List<PlayerExt>());
-                    city_player[pl.City].Add(pl);
+                    if (!cityPlayers.ContainsKey(pl.City))
+                        cityPlayers.Add(pl.City, new List<PlayerExt>());
+                    cityPlayers[pl.City].Add(pl);
                 }
             }
 
             // и отберем города с несколькими игроками, начиная с самых многочисленных
-            List<KeyValuePair<string, List<PlayerExt>>> sortedCities = new List<KeyValuePair<string, List<PlayerExt>>>(city_player);
+            List<KeyValuePair<string, List<PlayerExt>>> sortedCities = new List<KeyValuePair<string, List<PlayerExt>>>(cityPlayers);
             sortedCities.Sort((kv1, kv2) => kv2.Value.Count.CompareTo(kv1.Value.Count));
-            city_player.Clear();
+            cityPlayers.Clear();
             foreach (KeyValuePair<string, List<PlayerExt>> cityEntry in sortedCities)
             {
                 // The list is sorted by size, so the first city with one player means none of the
@@ -2235,7 +2235,7 @@ namespace pt
                 // Ascending rating, so the player first in the seeding order of that city is
                 // placed first.
                 cityEntry.Value.Sort((pl1, pl2) => pl1.Rating.Value.CompareTo(pl2.Rating.Value));
-                city_player.Add(cityEntry.Key, cityEntry.Value);
+                cityPlayers.Add(cityEntry.Key, cityEntry.Value);
             }
 
             // свободные позиции по четвертям сетки
@@ -2263,19 +2263,19 @@ namespace pt
             }
 
             // Начинаем жеребьевку по городам
-            foreach (KeyValuePair<string, List<PlayerExt>> entry in city_player)
+            foreach (KeyValuePair<string, List<PlayerExt>> entry in cityPlayers)
             {
                 int changeZone = -1;
                 // четверти, уже занятые сеяными из того же города
-                List<int> glMap = GetPlayerQuartersByCity(seedPlayers, firstMatches, entry.Key);
+                List<int> takenQuarters = GetPlayerQuartersByCity(seedPlayers, firstMatches, entry.Key);
 
                 foreach (PlayerExt pl in entry.Value)
                 {
                     // выбор половины сетки
-                    bool isFirstHalfFree = (zones[0].Count > 0 && !glMap.Contains(0))
-                        || (zones[1].Count > 0 && !glMap.Contains(1));
-                    bool isSecondHalfFree = (zones[2].Count > 0 && !glMap.Contains(2))
-                        || (zones[3].Count > 0 && !glMap.Contains(3));
+                    bool isFirstHalfFree = (zones[0].Count > 0 && !takenQuarters.Contains(0))
+                        || (zones[1].Count > 0 && !takenQuarters.Contains(1));
+                    bool isSecondHalfFree = (zones[2].Count > 0 && !takenQuarters.Contains(2))
+                        || (zones[3].Count > 0 && !takenQuarters.Contains(3));
 
                     if (isFirstHalfFree && isSecondHalfFree)
                     {
@@ -2298,12 +2298,12 @@ namespace pt
 
                     // случайный выбор четверти
                     int curZone;
-                    if (zones[2 * changeZone].Count > 0 && !glMap.Contains(2 * changeZone)
-                        && zones[2 * changeZone + 1].Count > 0 && !glMap.Contains(2 * changeZone + 1))
+                    if (zones[2 * changeZone].Count > 0 && !takenQuarters.Contains(2 * changeZone)
+                        && zones[2 * changeZone + 1].Count > 0 && !takenQuarters.Contains(2 * changeZone + 1))
                     {
                         curZone = 2 * changeZone + rand.Next(0, 2);
                     }
-                    else if (zones[2 * changeZone].Count > 0 && !glMap.Contains(2 * changeZone))
+                    else if (zones[2 * changeZone].Count > 0 && !takenQuarters.Contains(2 * changeZone))
                     {
                         curZone = 2 * changeZone;
                     }
@@ -2312,31 +2312,31 @@ namespace pt
                         curZone = 2 * changeZone + 1;
                     }
 
-                    int xx = rand.Next(0, zones[curZone].Count);
+                    int slotIndex = rand.Next(0, zones[curZone].Count);
 
                     // переход в обычную матчную нумерацию
-                    int znPos = zones[curZone][xx];
+                    int slot = zones[curZone][slotIndex];
                     // распределение на соответствующую половину матча
-                    int curMatch = znPos / 2;
+                    int curMatch = slot / 2;
 
-                    if (2 * curMatch == znPos && !firstMatches[curMatch].IsHasPlayer((int)MatchPlayers.Player1))
+                    if (2 * curMatch == slot && !firstMatches[curMatch].IsHasPlayer((int)MatchPlayers.Player1))
                         firstMatches[curMatch].Set1stPlayer(pl);
-                    else if (2 * curMatch + 1 == znPos && !firstMatches[curMatch].IsHasPlayer((int)MatchPlayers.Player2))
+                    else if (2 * curMatch + 1 == slot && !firstMatches[curMatch].IsHasPlayer((int)MatchPlayers.Player2))
                         firstMatches[curMatch].Set2ndPlayer(pl);
                     else
                         throw new Exception("Внутрішня помилка жеребкування за містами гравців");
 
                     // Позиция занята
-                    zones[curZone].RemoveAt(xx);
+                    zones[curZone].RemoveAt(slotIndex);
 
                     // Игрок расставлен
                     drawPlayers.Remove(pl);
 
                     // Запоминаем занятую четверть
-                    glMap.Add(curZone);
+                    takenQuarters.Add(curZone);
                     // Once all four quarters hold this city, the remaining players are left to the
                     // random draw.
-                    if (glMap.Count > 3) break;
+                    if (takenQuarters.Count > 3) break;
                 }
             }
         }
@@ -2352,7 +2352,7 @@ namespace pt
         private static List<int> GetPlayerQuartersByCity(List<PlayerExt> seedPlayers,
             List<Match> firstMatches, string city)
         {
-            List<int> glMap = new List<int>();
+            List<int> takenQuarters = new List<int>();
             foreach (PlayerExt pl in seedPlayers)
             {
                 if (pl.City == city)
@@ -2364,9 +2364,9 @@ namespace pt
                         {
                             // Quarter of the match. A seed already counted for that quarter stops
                             // the search for that seed.
-                            int qToList = (int)Math.Floor((double)(ind / (firstMatches.Count / 4)));
-                            if (!glMap.Contains(qToList))
-                                glMap.Add(qToList);
+                            int quarter = (int)Math.Floor((double)(ind / (firstMatches.Count / 4)));
+                            if (!takenQuarters.Contains(quarter))
+                                takenQuarters.Add(quarter);
                             else
                                 break;
                             break;
@@ -2375,7 +2375,7 @@ namespace pt
                 }
             }
 
-            return glMap;
+            return takenQuarters;
         }
 
         /// <summary>
