@@ -1667,7 +1667,7 @@ namespace pt
                 // with an empty neighbour anywhere, then any empty slot.
                 foreach (int player in posInGroup[pos])
                 {
-                    int startFreeZone = (int)(sPositions[plGroups[player]]);
+                    int startFreeZone = sPositions[plGroups[player]];
                     int from = -1, to = -1;
                     switch (startFreeZone)
                     {
@@ -1735,7 +1735,7 @@ namespace pt
                     }
                     // ставим в слот
                     ppInMGrid[posInList] = player;
-                    sPositions[plGroups[player]] = (int)(this.mainGrid.InSize / (posInList + 1) >= 2 ? 1 : 2);
+                    sPositions[plGroups[player]] = (this.mainGrid.InSize / (posInList + 1) >= 2 ? 1 : 2);
                 }
             }
             // после расставления, регистрируем матчи
@@ -2047,7 +2047,7 @@ namespace pt
                             // Проигравший переходит в утешительный турнир
                             if (match.AltMatchId < -1)
                             {
-                                consRound = (int)-match.AltMatchId;
+                                consRound = -match.AltMatchId;
                             }
                         }
 
