@@ -940,16 +940,16 @@ namespace pt
         /// </summary>
         public void StartConsolationDraw()
         {
-            if (!ConsolationGrids.ContainsKey(17))
+            if (!ConsolationGrids.ContainsKey((int)Consolations.C17))
                 throw new System.Exception("Турнір не передбачує втішного турніру за 17 місце");
-            MatchGridM grid = ConsolationGrids[17];
+            MatchGridM grid = ConsolationGrids[(int)Consolations.C17];
 
             // Игроки утешительного турнира
             List<PlayerExt> drawPlayers = players.FindAll
                 (
                 delegate (PlayerExt player)
                 {
-                    return player.List == 7;
+                    return player.List == (int)Lists.Consolation;
                 }
                 );
 
@@ -1871,7 +1871,7 @@ namespace pt
                             matches = new List<int>();
                             for (int i = 0; i < 8; i++)
                             {
-                                matches.Add(-7);
+                                matches.Add(-(int)Lists.Consolation);
                             }
                         }
                         else
@@ -2697,7 +2697,7 @@ namespace pt
                             if (PlayerExt.EmptyPass != replacePass)
                                 match.Set2ndPlayer(player2);
                             else  // или просто икс
-                                match.SetX(2);
+                                match.SetX((int)MatchPlayers.Player2);
                         }
 
                         // If the result cannot be decided, it falls back to player 1 as winner and
