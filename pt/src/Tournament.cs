@@ -2034,16 +2034,16 @@ namespace pt
                                 m => m.MatchId == match.NextMatchId
                             );
                         // Ищем матч для проигравшего
-                        Match nextMatchNull;
+                        Match altMatch;
                         if (match.AltMatchId > -1)
                         {
-                            nextMatchNull = matches.Find(
+                            altMatch = matches.Find(
                                     m => m.MatchId == match.AltMatchId
                                 );
                         }
                         else
                         {
-                            nextMatchNull = null;
+                            altMatch = null;
                             // Проигравший переходит в утешительный турнир
                             if (match.AltMatchId < -1)
                             {
@@ -2058,12 +2058,12 @@ namespace pt
                                 if (match.Winner != "")
                                 {
                                     nextMatch.Set1stPlayer(match.Winner);
-                                    if (nextMatchNull != null)
+                                    if (altMatch != null)
                                     {
                                         if (match.IsFirstInAltMatch)
-                                            nextMatchNull.Set1stPlayer(match.Looser);
+                                            altMatch.Set1stPlayer(match.Looser);
                                         else
-                                            nextMatchNull.Set2ndPlayer(match.Looser);
+                                            altMatch.Set2ndPlayer(match.Looser);
                                     }
                                 }
                                 else
@@ -2075,17 +2075,17 @@ namespace pt
                                         + " або " + (match.team2.Contains(" або ")
                                         ? "??" : match.team2);
                                     nextMatch.Set1stPretenders(match.Player1, match.Player2);
-                                    if (nextMatchNull != null)
+                                    if (altMatch != null)
                                     {
                                         if (match.IsFirstInAltMatch)
                                         {
-                                            nextMatchNull.team1 = nextMatch.team1;
-                                            nextMatchNull.Set1stPretenders(match.Player1, match.Player2);
+                                            altMatch.team1 = nextMatch.team1;
+                                            altMatch.Set1stPretenders(match.Player1, match.Player2);
                                         }
                                         else
                                         {
-                                            nextMatchNull.team2 = nextMatch.team1;
-                                            nextMatchNull.Set2ndPretenders(match.Player1, match.Player2);
+                                            altMatch.team2 = nextMatch.team1;
+                                            altMatch.Set2ndPretenders(match.Player1, match.Player2);
                                         }
                                     }
                                 }
@@ -2095,12 +2095,12 @@ namespace pt
                                 if (match.Winner != "")
                                 {
                                     nextMatch.Set2ndPlayer(match.Winner);
-                                    if (nextMatchNull != null)
+                                    if (altMatch != null)
                                     {
                                         if (match.IsFirstInAltMatch)
-                                            nextMatchNull.Set1stPlayer(match.Looser);
+                                            altMatch.Set1stPlayer(match.Looser);
                                         else
-                                            nextMatchNull.Set2ndPlayer(match.Looser);
+                                            altMatch.Set2ndPlayer(match.Looser);
                                     }
                                 }
                                 else
@@ -2110,17 +2110,17 @@ namespace pt
                                         + " або " + (match.team2.Contains(" або ")
                                         ? "??" : match.team2);
                                     nextMatch.Set2ndPretenders(match.Player1, match.Player2);
-                                    if (nextMatchNull != null)
+                                    if (altMatch != null)
                                     {
                                         if (match.IsFirstInAltMatch)
                                         {
-                                            nextMatchNull.team1 = nextMatch.team2;
-                                            nextMatchNull.Set1stPretenders(match.Player1, match.Player2);
+                                            altMatch.team1 = nextMatch.team2;
+                                            altMatch.Set1stPretenders(match.Player1, match.Player2);
                                         }
                                         else
                                         {
-                                            nextMatchNull.team2 = nextMatch.team2;
-                                            nextMatchNull.Set2ndPretenders(match.Player1, match.Player2);
+                                            altMatch.team2 = nextMatch.team2;
+                                            altMatch.Set2ndPretenders(match.Player1, match.Player2);
                                         }
                                     }
                                 }
