@@ -555,11 +555,9 @@ namespace pt
         public void SignInPlayer(string basePass, bool isSigned)
         {
             List<PlayerExt> foundPlayers = FindPlayersByPass(basePass);
-            int index = 0;
-            foreach (PlayerExt pl_entry in foundPlayers)
+            foreach (PlayerExt player in foundPlayers)
             {
-                foundPlayers[index].SignedIn = isSigned;
-                index++;
+                player.SignedIn = isSigned;
             }
         }
 
@@ -2545,7 +2543,6 @@ namespace pt
             else
                 lastMainSeedNum = seed;
 
-            int ind = 0;
             List<PlayerExt> drawPlayers = players.FindAll(
                     delegate (PlayerExt player)
                     {
@@ -2554,7 +2551,7 @@ namespace pt
                 );
 
             foreach (PlayerExt pl in drawPlayers)
-                drawPlayers[ind++].seedNumber.Value = int.MaxValue;
+                pl.seedNumber.Value = int.MaxValue;
 
             Random rand = new Random(System.DateTime.Now.Millisecond);
 
