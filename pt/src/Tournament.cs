@@ -2388,8 +2388,8 @@ namespace pt
             // Fills the empty sides in match order with random remaining players until none are
             // left.
             int number;
-            int i = firstMatches.Count;
-            for (int match = 0; match < i; match++)
+            int matchCount = firstMatches.Count;
+            for (int match = 0; match < matchCount; match++)
             {
                 if (drawPlayers.Count == 0)
                     break;
@@ -2400,16 +2400,12 @@ namespace pt
                         number = rand.Next(0, drawPlayers.Count);
                         firstMatches[match].Set1stPlayer(drawPlayers[number]);
                         drawPlayers.RemoveAt(number);
-
-                        number = -1;
                     }
                     if (!firstMatches[match].IsHasPlayer((int)MatchPlayers.Player2))
                     {
                         number = rand.Next(0, drawPlayers.Count);
                         firstMatches[match].Set2ndPlayer(drawPlayers[number]);
                         drawPlayers.RemoveAt(number);
-
-                        number = -1;
                     }
                 }
             }
