@@ -22,7 +22,7 @@ namespace TournamentsPlanner
         {
             new ComboItem("Основна сітка", (int)Lists.Main),
             new ComboItem("Кваліфікація", (int)Lists.Qual),
-            new ComboItem("Список очікування", (int)Lists.Wheelchair),
+            new ComboItem("Список очікування", (int)Lists.Waiting),
             new ComboItem("Втішний турнір", (int)Lists.Consolation)
         };
 

@@ -60,7 +60,7 @@ namespace TournamentsPlanner
 
 					// Only waiting-list players are offered.
 					var dv = new DataView(dt)
-					{ RowFilter = "List=" + (int)Lists.Wheelchair };
+					{ RowFilter = "List=" + (int)Lists.Waiting };
 					if (match != 0) // не финал
 					{
 						// Offers "X" as a replacement, but never for match 0.

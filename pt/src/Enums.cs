@@ -8,7 +8,7 @@ namespace pt
     {
         Main = 1,
         Qual = 2,
-        Wheelchair = 3,
+        Waiting = 3,
         Consolation = 7
     }
 
@@ -19,7 +19,7 @@ namespace pt
     {
         Direct = 1,
         Qualed = 2,
-        WheelChair = 3,
+        LuckyLoser = 3,
         WC = 4,
         WCQ = 5
     }
@@ -58,7 +58,7 @@ namespace pt
             {
                 case (int)Statuses.Direct: return "DA";
                 case (int)Statuses.Qualed: return "Q";
-                case (int)Statuses.WheelChair: return "LL";
+                case (int)Statuses.LuckyLoser: return "LL";
                 case (int)Statuses.WC: return "WC";
                 case (int)Statuses.WCQ: return "WCQ";
                 default: return "";

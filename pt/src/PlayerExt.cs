@@ -87,9 +87,9 @@ namespace pt
             set
             {
                 list = value;
-                if (status == 0 || value == (int)Lists.Qual || value == (int)Lists.Wheelchair)
+                if (status == 0 || value == (int)Lists.Qual || value == (int)Lists.Waiting)
                     status = (value == (int)Lists.Qual) ? (int)Statuses.Qualed
-                        : (value == (int)Lists.Wheelchair) ? (int)Statuses.WheelChair : (int)Statuses.Direct;
+                        : (value == (int)Lists.Waiting) ? (int)Statuses.LuckyLoser : (int)Statuses.Direct;
             }
         }
 

@@ -433,11 +433,11 @@ namespace pt
             switch (list)
             {
                 case (int)Lists.Main:
-                case (int)Lists.Wheelchair:
+                case (int)Lists.Waiting:
                     if (foundPlayers.Count == 1)
                     {
                         if (
-                            foundPlayers[0].List == (int)Lists.Wheelchair
+                            foundPlayers[0].List == (int)Lists.Waiting
                             || foundPlayers[0].List == (int)Lists.Qual
                             )
                         {
@@ -463,8 +463,8 @@ namespace pt
                                         ).ToArray();
                                 }
                                 else if (
-                                    foundPlayers[0].List == (int)Lists.Wheelchair
-                                    && deepCopyPlayer.Status == (int)Statuses.WheelChair
+                                    foundPlayers[0].List == (int)Lists.Waiting
+                                    && deepCopyPlayer.Status == (int)Statuses.LuckyLoser
                                     )
                                 {
                                     foundMatches = mainGrid.Legs[0].GetAllMatches().FindAll(
@@ -765,7 +765,7 @@ namespace pt
                 (
                     delegate (PlayerExt player)
                     {
-                        return player.Status == (int)Statuses.WheelChair && player.List == (int)Lists.Main;
+                        return player.Status == (int)Statuses.LuckyLoser && player.List == (int)Lists.Main;
                     }
                 );
         }
@@ -1172,7 +1172,7 @@ namespace pt
                 {
                     return player.List == (int)Lists.Main
                         && player.Status != (int)Statuses.Qualed
-                        && player.Status != (int)Statuses.WheelChair
+                        && player.Status != (int)Statuses.LuckyLoser
                         ;
                 }
                 );
@@ -1191,7 +1191,7 @@ namespace pt
                 (
                 delegate (PlayerExt player)
                 {
-                    return player.Status == (int)Statuses.WheelChair && player.List == (int)Lists.Main;
+                    return player.Status == (int)Statuses.LuckyLoser && player.List == (int)Lists.Main;
                 }
                 );
 
@@ -2624,7 +2624,7 @@ namespace pt
 
             PlayerExt player1 = GetPlayer(searchPass, (int)Lists.Main);
 
-            PlayerExt player2 = GetPlayer(replacePass, (int)Lists.Wheelchair);
+            PlayerExt player2 = GetPlayer(replacePass, (int)Lists.Waiting);
 
             // Empty, Q and LL codes may be replaced without a player record behind them.
             List<String> replacementPassKeywords = new List<String>();
@@ -2666,7 +2666,7 @@ namespace pt
                         if (!replacementPassKeywords.Contains(searchPass))
                         {
                             // если игрок заменяет состоявшего в турнире
-                            player1.List = (int)Lists.Wheelchair;
+                            player1.List = (int)Lists.Waiting;
                         }
 
                         // Замещающего в основной
@@ -2739,7 +2739,7 @@ namespace pt
                             if (PlayerExt.EmptyPass != searchPass)
                             {
                                 // если игрок заменяет состоявшего в турнире
-                                player1.List = (int)Lists.Wheelchair;
+                                player1.List = (int)Lists.Waiting;
                             }
                             player2.List = (int)Lists.Main;
 

@@ -16,7 +16,7 @@ namespace TournamentsPlanner.Tests
     /// </summary>
     public class MainFormDrawsTests
     {
-        const int Men = 25, Main = (int)Lists.Main, Qual = (int)Lists.Qual, Waiting = (int)Lists.Wheelchair;
+        const int Men = 25, Main = (int)Lists.Main, Qual = (int)Lists.Qual, Waiting = (int)Lists.Waiting;
         const int MainDraw = 0, QualDraw = 1, Groups = 2;
 
         static TournamentsManager T { get { return Singleton.Instance.Tournament; } }

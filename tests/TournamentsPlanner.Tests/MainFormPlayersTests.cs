@@ -14,7 +14,7 @@ namespace TournamentsPlanner.Tests
     /// </summary>
     public class MainFormPlayersTests
     {
-        const int Men = 25, MenDoubles = 27, Main = (int)Lists.Main, Waiting = (int)Lists.Wheelchair;
+        const int Men = 25, MenDoubles = 27, Main = (int)Lists.Main, Waiting = (int)Lists.Waiting;
 
         static TournamentsManager T { get { return Singleton.Instance.Tournament; } }
 
@@ -155,7 +155,7 @@ namespace TournamentsPlanner.Tests
 
                 SelectEntry(form, "P1");
                 form.MoveToListClick(Item(Waiting), EventArgs.Empty);
-                Assert.Equal((int)Statuses.WheelChair, T.GetPlayerByPass(Men, "P1", Waiting).Status);
+                Assert.Equal((int)Statuses.LuckyLoser, T.GetPlayerByPass(Men, "P1", Waiting).Status);
                 Assert.Equal(2, Entries(form).Rows.Count);
 
                 Find<ComboBox>(form, "listChoice").SelectedIndex = 2;
