@@ -9,13 +9,11 @@ using System.ComponentModel;
 namespace pt
 {
     /// <summary>
+    /// Представляє турнір, його гравців, матчі та інші внутрішні дані.
     /// Tournament state that is deep-copied with BinaryFormatter in DeepCopy, so every field type
     /// reachable from here must stay serializable.
     /// </summary>
     [Serializable]
-    /// <summary>
-    /// Представляє турнір, його гравців, матчі та інші внутрішні дані.
-    /// </summary>
     internal class Tournament
     {
         /// <summary>
@@ -2693,8 +2691,8 @@ namespace pt
                                 match.SetX((int)MatchPlayers.Player2);
                         }
 
-                        // If the result cannot be decided, it falls back to player 1 as winner and
-                        // the match is taken off the timetable.
+                        // If the result cannot be decided, the winner is cleared and the match is
+                        // taken off the timetable.
                         if (match.IsFull() && !match.SetWinner())
                         {
                             match.SetWinner(0); // первого по умолчанию

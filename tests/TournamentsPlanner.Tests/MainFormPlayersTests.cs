@@ -10,7 +10,7 @@ using Xunit;
 namespace TournamentsPlanner.Tests
 {
     /// <summary>
-    /// The tab "Гравці" of the main window: the player base and the entry lists (J7, J8).
+    /// The tab "Гравці" of the main window: the player base and the entry lists.
     /// </summary>
     public class MainFormPlayersTests
     {
