@@ -2360,11 +2360,9 @@ namespace pt
                         {
                             // Quarter of the match. A seed already counted for that quarter stops
                             // the search for that seed.
-                            int quarter = (int)Math.Floor((double)(ind / (firstMatches.Count / 4)));
+                            int quarter = ind / (firstMatches.Count / 4);
                             if (!takenQuarters.Contains(quarter))
                                 takenQuarters.Add(quarter);
-                            else
-                                break;
                             break;
                         }
                     }

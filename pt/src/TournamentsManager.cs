@@ -93,7 +93,7 @@ namespace pt
                                 {
                                     deletingBackUpFile.Delete();
                                 }
-                                node.FirstChild.ParentNode.RemoveChild(node.FirstChild);
+                                node.RemoveChild(node.FirstChild);
                             }
                             tournamentNode = node;
                             isFindTournament = true;
